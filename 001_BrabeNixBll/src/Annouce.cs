@@ -1,0 +1,61 @@
+using System.Data;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+
+namespace BrabeNix.Bll
+{
+	/// <summary>
+	///公告管理
+	/// </summary>
+	public class Annouce
+	{
+        private BrabeNix.IDAL.IAnnounce announceDAL= BrabeNix.DALFactory.Conn.CreateAnnounce();
+        public Annouce()
+		{}
+
+        public bool addAnnounce(Model.Announce_Model model)
+        {
+            int userid = 0;
+            userid = announceDAL.Add(model);
+            
+            // A positive id from the data layer means success.
+            return userid > 0 ? true : false;
+        }
+
+        public DataTable GetAnnounceList()
+        {
+            DataTable dt = new DataTable();
+            dt = announceDAL.GetAnnounceList("");
+            return dt;
+        }
+
+         public DataTable GetDataTable(string filter)
+        {
+            DataTable dt = new DataTable();
+            dt = announceDAL.GetAnnounceList(filter);
+            return dt;
+        }
+
+        public bool deleteAnnounce(int id)
+        {
+            int userid = announceDAL.del(id);
+            return userid > 0 ? true : false;
+        }
+
+        public  Model.Announce_Model getAnnouceById(int id)
+        {
+
+            return announceDAL.GetModel(id);
+            
+        }
+
+        public bool updateAnnouce(Model.Announce_Model model)
+        {
+          
+            return announceDAL.update(model) > 0 ? true : false;
+        }
+    }
+}
