@@ -138,7 +138,7 @@ namespace BrabeNix.Bll
             DataTable dt = new DataTable();
             string strSql = "select top 1 *from Article where ArticleId<{0} order by ArticleId desc";
             strSql = string.Format(strSql, id);
-            SQLServerDAL.db easyData = new SQLServerDAL.db();
+            SQLServerDAL.DbHelper easyData = new SQLServerDAL.DbHelper();
 
             dt = easyData.GetSql_DataTable(strSql);
 
@@ -150,7 +150,7 @@ namespace BrabeNix.Bll
             string strSql = "select top 1 *from Article where ArticleId>{0} order by ArticleId asc";
 
             strSql = string.Format(strSql, id);
-            SQLServerDAL.db easyData = new SQLServerDAL.db();
+            SQLServerDAL.DbHelper easyData = new SQLServerDAL.DbHelper();
             dt = easyData.GetSql_DataTable(strSql);
 
             return dt;

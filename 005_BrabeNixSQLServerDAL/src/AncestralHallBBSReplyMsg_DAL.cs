@@ -19,7 +19,7 @@ namespace BrabeNix.SQLServerDAL
         {
              int i=0;
            
-            database.db.ParameterArry[] pars = new database.db.ParameterArry[4];
+            DbHelper.ParameterArry[] pars = new DbHelper.ParameterArry[4];
             pars[0].dbType = SqlDbType.Int; pars[0].parName = "@AncestralHallBBSMsgId"; pars[0].objValue = model.AncestralHallBBSMsgId;
             pars[1].dbType = SqlDbType.Text; pars[1].parName = "@Content"; pars[1].objValue = model.Content;
             pars[2].dbType = SqlDbType.DateTime; pars[2].parName = "@PublishTime"; pars[2].objValue = model.PublishTime;
@@ -28,7 +28,7 @@ namespace BrabeNix.SQLServerDAL
             string sql = "insert into AncestralHallBBSReplyMsg values (@AncestralHallBBSMsgId,@Content,@PublishTime,@UserId)";
           
 
-            database.db DB=new  database.db();
+            DbHelper DB=new  DbHelper();
             i = DB.ExcSql(sql, pars);
             return i;
         }
@@ -39,7 +39,7 @@ namespace BrabeNix.SQLServerDAL
             sql=string.Format(sql,queryProperties,filter);
             
 
-            database.db DB = new database.db();
+            DbHelper DB = new DbHelper();
             dt = DB.GetSql_DataTable(sql);
             return dt;
         }
@@ -49,7 +49,7 @@ namespace BrabeNix.SQLServerDAL
             int i=0;
             string sql = "delete from AncestralHallBBSReplyMsg where {0}";
             sql=string.Format(sql,filter);  
-            database.db DB = new database.db();
+            DbHelper DB = new DbHelper();
             i = DB.ExcSql(sql);
             return i;
         }

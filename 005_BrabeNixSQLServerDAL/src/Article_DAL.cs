@@ -24,8 +24,8 @@ namespace BrabeNix.SQLServerDAL
         /// <returns></returns>
         public int AddArticle(Article_Model model)
         {
-            database.db DB = new database.db();
-            database.db.ParameterArry[] pars = new database.db.ParameterArry[26];
+            DbHelper DB = new DbHelper();
+            DbHelper.ParameterArry[] pars = new DbHelper.ParameterArry[26];
             pars[0].dbType = SqlDbType.Text; pars[0].objValue = model.Title; pars[0].parName = "@Title";
             pars[1].dbType = SqlDbType.VarChar; pars[1].objValue = model.Author; pars[1].parName = "@Author";
             pars[2].dbType = SqlDbType.VarChar; pars[2].objValue = model.CopyFrom; pars[2].parName = "@CopyFrom";
@@ -76,8 +76,8 @@ namespace BrabeNix.SQLServerDAL
         /// <returns></returns>
         public int UpdateArticle(Article_Model model)
         {
-            database.db DB = new database.db();
-            database.db.ParameterArry[] pars = new database.db.ParameterArry[27];
+            DbHelper DB = new DbHelper();
+            DbHelper.ParameterArry[] pars = new DbHelper.ParameterArry[27];
             pars[0].dbType = SqlDbType.Text; pars[0].objValue = model.Title; pars[0].parName = "@Title";
             pars[1].dbType = SqlDbType.VarChar; pars[1].objValue = model.Author; pars[1].parName = "@Author";
             pars[2].dbType = SqlDbType.VarChar; pars[2].objValue = model.CopyFrom; pars[2].parName = "@CopyFrom";
@@ -129,8 +129,8 @@ namespace BrabeNix.SQLServerDAL
         {
             Article_Model model = new Article_Model();
 
-            database.db DB = new database.db();
-            database.db.ParameterArry[] pars = new database.db.ParameterArry[1];
+            DbHelper DB = new DbHelper();
+            DbHelper.ParameterArry[] pars = new DbHelper.ParameterArry[1];
             pars[0].dbType = SqlDbType.Int; pars[0].objValue = ArticleID; pars[0].parName = "@ArticleID";
             string sql = "SELECT * FROM [Article] where ArticleID=@ArticleID";
             SqlDataReader DR = DB.GetSqlDataReader(sql, pars);
@@ -177,8 +177,8 @@ namespace BrabeNix.SQLServerDAL
         public int DeleteArticle(int ArticleID)
         {
             string sql = "update Article set IsDel=1 where ArticleID=@ArticleID";
-            database.db DB = new database.db();
-            database.db.ParameterArry[] pars = new database.db.ParameterArry[1];
+            DbHelper DB = new DbHelper();
+            DbHelper.ParameterArry[] pars = new DbHelper.ParameterArry[1];
             pars[0].dbType = SqlDbType.Int; pars[0].objValue = ArticleID; pars[0].parName = "@ArticleID";
             int i = 0;
             i = DB.ExcSql(sql, pars);
@@ -193,8 +193,8 @@ namespace BrabeNix.SQLServerDAL
         public int PhyicDeleteArticle(int ArticleID)
         {
             string sql = "delete from Article where ArticleID=@ArticleID";
-            database.db DB = new database.db();
-            database.db.ParameterArry[] pars = new database.db.ParameterArry[1];
+            DbHelper DB = new DbHelper();
+            DbHelper.ParameterArry[] pars = new DbHelper.ParameterArry[1];
             pars[0].dbType = SqlDbType.Int; pars[0].objValue = ArticleID; pars[0].parName = "@ArticleID";
             int i = 0;
             i = DB.ExcSql(sql, pars);
@@ -204,8 +204,8 @@ namespace BrabeNix.SQLServerDAL
         public int CheckArticle(int ArticleID)
         {
             string sql = "update Article set IsPassed=1 where ArticleID=@ArticleID";
-            database.db DB = new database.db();
-            database.db.ParameterArry[] pars = new database.db.ParameterArry[1];
+            DbHelper DB = new DbHelper();
+            DbHelper.ParameterArry[] pars = new DbHelper.ParameterArry[1];
             pars[0].dbType = SqlDbType.Int; pars[0].objValue = ArticleID; pars[0].parName = "@ArticleID";
             int i = 0;
             i = DB.ExcSql(sql, pars);
@@ -216,8 +216,8 @@ namespace BrabeNix.SQLServerDAL
         public int RebackArticle(int ArticleID)
         {
             string sql = "update Article set IsDel=0 where ArticleID=@ArticleID";
-            database.db DB = new database.db();
-            database.db.ParameterArry[] pars = new database.db.ParameterArry[1];
+            DbHelper DB = new DbHelper();
+            DbHelper.ParameterArry[] pars = new DbHelper.ParameterArry[1];
             pars[0].dbType = SqlDbType.Int; pars[0].objValue = ArticleID; pars[0].parName = "@ArticleID";
             int i = 0;
             i = DB.ExcSql(sql, pars);
@@ -227,7 +227,7 @@ namespace BrabeNix.SQLServerDAL
         public int RebackAllArticle()
         {
             string sql = "update Article set IsDel=0 where IsDel=1";
-            database.db DB = new database.db();          
+            DbHelper DB = new DbHelper();          
             int i = 0;
             i = DB.ExcSql(sql);
             return i;
@@ -238,13 +238,13 @@ namespace BrabeNix.SQLServerDAL
         {
             DataTable dt = new DataTable();
             string sql = "select " + queryPropertys + " from Article where IsMaster=@IsMaster and EditorId=@EditorId and ChannelTypeID=@ChannelTypeID and ChannelType=@ChannelType and ClassID=@ClassID and IsDel=0";
-            database.db.ParameterArry[] pars = new database.db.ParameterArry[5];
+            DbHelper.ParameterArry[] pars = new DbHelper.ParameterArry[5];
             pars[0].dbType = System.Data.SqlDbType.Int; pars[0].parName = "@IsMaster"; pars[0].objValue = IsMaster;
             pars[1].dbType = System.Data.SqlDbType.Int; pars[1].parName = "@EditorId"; pars[1].objValue = EditorId;
             pars[2].dbType = System.Data.SqlDbType.Int; pars[2].parName = "@ChannelTypeID"; pars[2].objValue = ChannelTypeID;
             pars[3].dbType = System.Data.SqlDbType.Int; pars[3].parName = "@ChannelType"; pars[3].objValue = (int)channelType;
             pars[4].dbType = System.Data.SqlDbType.Int; pars[4].parName = "@ClassID"; pars[4].objValue = ClassId;
-            database.db db = new database.db();
+            DbHelper db = new DbHelper();
             dt = db.GetSql_DataTable(sql, pars);
             return dt;
         }
@@ -253,8 +253,8 @@ namespace BrabeNix.SQLServerDAL
         public int SetTop(int ArticleId,int SubmitOrCancle)
         {
             string sql = "update Article set IsTop=@IsTop where ArticleID=@ArticleID";
-            database.db db = new database.db();
-            database.db.ParameterArry[] pars = new database.db.ParameterArry[2];
+            DbHelper db = new DbHelper();
+            DbHelper.ParameterArry[] pars = new DbHelper.ParameterArry[2];
             pars[0].dbType = System.Data.SqlDbType.Int; pars[0].objValue = ArticleId; pars[0].parName = "@ArticleID";
             pars[1].dbType = System.Data.SqlDbType.Int; pars[1].objValue = SubmitOrCancle; pars[1].parName = "@IsTop";
             int i = 0;
@@ -265,8 +265,8 @@ namespace BrabeNix.SQLServerDAL
         public int SetCommend(int ArticleId,int SubmitOrCancle)
         {
             string sql = "update Article set IsCommend=@IsCommend where ArticleID=@ArticleID";
-            database.db db = new database.db();
-            database.db.ParameterArry[] pars = new database.db.ParameterArry[2];
+            DbHelper db = new DbHelper();
+            DbHelper.ParameterArry[] pars = new DbHelper.ParameterArry[2];
             pars[0].dbType = System.Data.SqlDbType.Int; pars[0].objValue = ArticleId; pars[0].parName = "@ArticleID";
             pars[1].dbType = System.Data.SqlDbType.Int; pars[1].objValue = SubmitOrCancle; pars[1].parName = "@IsCommend";
             int i = 0;
@@ -277,8 +277,8 @@ namespace BrabeNix.SQLServerDAL
         public int SetHot(int ArticleId,int SubmitOrCancle)
         {
             string sql = "update Article set IsHot=@IsHot where ArticleID=@ArticleID";
-            database.db db = new database.db();
-            database.db.ParameterArry[] pars = new database.db.ParameterArry[2];
+            DbHelper db = new DbHelper();
+            DbHelper.ParameterArry[] pars = new DbHelper.ParameterArry[2];
             pars[0].dbType = System.Data.SqlDbType.Int; pars[0].objValue = ArticleId; pars[0].parName = "@ArticleID";
             pars[1].dbType = System.Data.SqlDbType.Int; pars[1].objValue = SubmitOrCancle; pars[1].parName = "@IsHot";
             int i = 0;
@@ -289,8 +289,8 @@ namespace BrabeNix.SQLServerDAL
         public int SetCheck(int ArticleId, int SubmitOrCancle)
         {
             string sql = "update Article set IsPassed=@IsPassed where ArticleID=@ArticleID";
-            database.db db = new database.db();
-            database.db.ParameterArry[] pars = new database.db.ParameterArry[2];
+            DbHelper db = new DbHelper();
+            DbHelper.ParameterArry[] pars = new DbHelper.ParameterArry[2];
             pars[0].dbType = System.Data.SqlDbType.Int; pars[0].objValue = ArticleId; pars[0].parName = "@ArticleID";
             pars[1].dbType = System.Data.SqlDbType.Int; pars[1].objValue = SubmitOrCancle; pars[1].parName = "@IsPassed";
             int i = 0;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Data;
-using db=BrabeNix.Common.DbUtility;
 using BrabeNixCommon =BrabeNix.Common;
 namespace BrabeNix.SQLServerDAL
 {

@@ -67,7 +67,7 @@ namespace BrabeNix.SQLServerDAL
         public int Add(Model.UserPhoto_Model md)
         {
             int tag = -1;
-            BrabeNix.database.db.ParameterArry[] par = new BrabeNix.database.db.ParameterArry[8];
+            DbHelper.ParameterArry[] par = new DbHelper.ParameterArry[8];
             par[0].objValue = md.ClassId; par[0].parName = "@ClassID"; par[0].dbType = SqlDbType.Int;
             par[1].objValue = md.PhotoName; par[1].parName = "@photoName"; par[1].dbType = SqlDbType.VarChar;
             par[2].objValue = md.CreateId; par[2].parName = "@CreateId"; par[2].dbType = SqlDbType.Int;
@@ -76,7 +76,7 @@ namespace BrabeNix.SQLServerDAL
             par[5].objValue = md.Readme; par[5].parName = "@Readme"; par[5].dbType = SqlDbType.Text;
             par[6].objValue = md.Types; par[6].parName = "@Types"; par[6].dbType = SqlDbType.Int;
             par[7].objValue = md.ChannelID; par[7].parName = "@ChannelID"; par[7].dbType = SqlDbType.Int;
-            BrabeNix.database.db db = new BrabeNix.database.db();
+            DbHelper db = new DbHelper();
             tag = db.ExcSql("Insert into UserPhoto(ClassID,photoName,CreateId,photoUrl,Ischeck,Readme,Types,ChannelID) values(@ClassID,@photoName,@CreateId,@photoUrl,@Ischeck,@Readme,@Types,@ChannelID)", par);
             return tag;
         }
@@ -88,7 +88,7 @@ namespace BrabeNix.SQLServerDAL
         public int delete(string filter)
         {
             int flg = -1;
-            BrabeNix.database.db DB = new BrabeNix.database.db();
+            DbHelper DB = new DbHelper();
             if (filter != "")
             {
                 filter = " where " + filter;
@@ -100,7 +100,7 @@ namespace BrabeNix.SQLServerDAL
         }
         public DataTable GetDataTable(string filter)
         {
-            BrabeNix.database.db DB = new BrabeNix.database.db();
+            DbHelper DB = new DbHelper();
             if (filter != "")
             {
                 filter = " where " + filter;
@@ -111,7 +111,7 @@ namespace BrabeNix.SQLServerDAL
         public int UpdateCheck(Model.UserPhoto_Model md)
         {
             int returnInt = 0;
-            BrabeNix.database.db db = new BrabeNix.database.db();
+            DbHelper db = new DbHelper();
             try
             {
                 returnInt = db.ExcSql("Update UserPhoto Set Ischeck=" + md.IsCheck + " where id=" + md.Id.ToString());
@@ -132,14 +132,14 @@ namespace BrabeNix.SQLServerDAL
         public int Update(UserPhoto_Model md)
         {
             int rst = -1;
-            BrabeNix.database.db.ParameterArry[] par = new BrabeNix.database.db.ParameterArry[6];
+            DbHelper.ParameterArry[] par = new DbHelper.ParameterArry[6];
             par[0].objValue = md.ClassId; par[0].parName = "@ClassID"; par[0].dbType = SqlDbType.Int;
             par[1].objValue = md.PhotoName; par[1].parName = "@photoName"; par[1].dbType = SqlDbType.VarChar;
             par[2].objValue = md.Id; par[2].parName = "@ID"; par[2].dbType = SqlDbType.Int;
             par[3].objValue = md.PhotoUrl; par[3].parName = "@photoUrl"; par[3].dbType = SqlDbType.VarChar;
             par[4].objValue = md.IsCheck; par[4].parName = "@Ischeck"; par[4].dbType = SqlDbType.Int;
             par[5].objValue = md.Readme; par[5].parName = "@Readme"; par[5].dbType = SqlDbType.Text;
-            BrabeNix.database.db DB = new BrabeNix.database.db();
+            DbHelper DB = new DbHelper();
             rst = DB.ExcSql("Update UserPhoto Set ClassID=@ClassID,photoName=@photoName,photoUrl=@photoUrl,Ischeck=@Ischeck,Readme=@Readme where id=@ID ", par);
             return rst;
         }

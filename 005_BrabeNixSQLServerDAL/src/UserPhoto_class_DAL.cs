@@ -11,7 +11,7 @@ namespace BrabeNix.SQLServerDAL
         public DataTable GetDataTable( string filter)
         {
             DataTable dt = new DataTable();
-            database.db DB = new database.db();
+            DbHelper DB = new DbHelper();
             string Sql = "Select * from UserPhoto_class ";
             if (filter != "")
             {
@@ -26,13 +26,13 @@ namespace BrabeNix.SQLServerDAL
             int rst = 0;
             try
             {
-                BrabeNix.database.db db = new BrabeNix.database.db();
-                BrabeNix.database.db.ParameterArry[] par = new BrabeNix.database.db.ParameterArry[3];
+                DbHelper db = new DbHelper();
+                DbHelper.ParameterArry[] par = new DbHelper.ParameterArry[3];
                 par[0].objValue = md.ClassName; par[0].parName = "@ClassName"; par[0].dbType = SqlDbType.VarChar;
                 par[1].objValue = md.Readme; par[1].parName = "@Readme"; par[1].dbType = SqlDbType.VarChar;
                 par[2].objValue = md.Id; par[2].parName = "@ID"; par[2].dbType = SqlDbType.Int;
                 string sql = "Update UserPhoto_class set ClassName=@ClassName,Readme=@Readme  where id=@ID";
-                BrabeNix.database.db DB = new BrabeNix.database.db();
+                DbHelper DB = new DbHelper();
                 rst = DB.ExcSql(sql, par);
             }
             catch
@@ -46,10 +46,10 @@ namespace BrabeNix.SQLServerDAL
         public int Add(UserPhoto_Class_Model md)
         {
             int rst = 0;
-            BrabeNix.database.db db = new BrabeNix.database.db();
+            DbHelper db = new DbHelper();
             try
             {
-                BrabeNix.database.db.ParameterArry[] par = new BrabeNix.database.db.ParameterArry[2];
+                DbHelper.ParameterArry[] par = new DbHelper.ParameterArry[2];
                 par[0].objValue = md.ClassName; par[0].parName = "@ClassName"; par[0].dbType = SqlDbType.VarChar;
                 par[1].objValue = md.Readme; par[1].parName = "@Readme"; par[1].dbType = SqlDbType.VarChar;
                 string sql = "Insert into UserPhoto_class(ClassName,Readme) values(@ClassName,@Readme)";
@@ -70,7 +70,7 @@ namespace BrabeNix.SQLServerDAL
         public int del(UserPhoto_Class_Model md)
         {
             int rst = 0;
-            BrabeNix.database.db db = new BrabeNix.database.db();
+            DbHelper db = new DbHelper();
             try
             {
                 string sql = " begin tran ";
@@ -116,7 +116,7 @@ namespace BrabeNix.SQLServerDAL
         public T GetModelColumn<T>(string columnName, int id)
         {
             T o = default(T);
-            BrabeNix.database.db DB = new BrabeNix.database.db();
+            DbHelper DB = new DbHelper();
             DataTable dt = DB.GetSql_DataTable("Select " + columnName + "  From UserPhoto_Class where id=" + id.ToString());
             foreach (DataRow dr in dt.Rows)
             {

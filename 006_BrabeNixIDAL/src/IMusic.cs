@@ -1,0 +1,17 @@
+using System.Data;
+using BrabeNix.Model;
+namespace BrabeNix.IDAL
+{
+    /// <summary>
+    /// 背景音乐数据访问。实现类 BrabeNix.SQLServerDAL.MusicDAL 尚不存在；签名取自 Bll.MusicBLL 的调用。
+    /// </summary>
+    public interface IMusic
+    {
+        DataTable GetDataTable(string filter);
+        MusicModel GetModel(DataRow row);
+        DataTable queryAllMusic();
+        int AddMusic(MusicModel model);
+        int UpdateMusic(MusicModel model);
+        int DeleteMusic(int Id);
+    }
+}
