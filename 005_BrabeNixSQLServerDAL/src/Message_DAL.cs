@@ -85,7 +85,6 @@ namespace BrabeNix.SQLServerDAL
         {
             int rets = 0;
             model.SendTime = System.DateTime.Now;
-            model.IsView = 0;
             db.ParameterArry[] par = new db.ParameterArry[3];
             par[0].dbType = System.Data.SqlDbType.Int;
             par[0].parName = "@IsView";
