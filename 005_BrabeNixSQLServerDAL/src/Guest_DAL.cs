@@ -20,7 +20,8 @@ namespace BrabeNix.SQLServerDAL
         public DataTable getGuestList()
         {
             DataTable dt = new DataTable();
-            string query = "";
+            string query = "select * from Guest order by GuestTime desc";
+            dt = new db().GetSql_DataTable(query);
             return dt;
         }
         /// <summary>

@@ -26,7 +26,7 @@ namespace BrabeNix.Tests
             Assert.Equal("", r["AdminReply"]);
             Assert.Equal(0, (int)r["IsPassed"]);
             Assert.Empty(g.getGuestInfoByGuestId(-1).Rows);
-            Assert.NotNull(g.getGuestList());
+            Assert.Equal(2, g.getGuestList().Select("GuestName like '" + tag + "%'").Length);
 
             Assert.Equal(1, g.checkPass(id, 1));
             Assert.Equal(1, g.addReply(id, "谢谢支持", new DateTime(2013, 4, 6)));
