@@ -26,8 +26,9 @@ namespace BrabeNix.Bll
             // Each label whose name is a column of the first row (column names are matched
             // without regard to case) is replaced by that column's value; a null value gives an
             // empty string. Labels that are not columns are left as they are for the other label
-            // classes. With no rows the template comes back unchanged.
-            string Context = template == null ? "" : template.ToString();
+            // classes. Site labels ([$WebName$] etc.) are filled first by System_Lable.GetSysInfo;
+            // with no rows only those are replaced.
+            string Context = System_Lable.GetSysInfo(template == null ? "" : template.ToString());
             if (data == null || data.Rows.Count == 0)
             {
                 return Context;

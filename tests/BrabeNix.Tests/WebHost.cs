@@ -13,7 +13,7 @@ namespace BrabeNix.Tests
     {
         static WebHost host;
 
-        /// <summary>站点目录：bin/ 放程序集，Web.config 引入 config/appSettings.config（只改连接串的端口）</summary>
+        /// <summary>站点目录：bin/ 放程序集，Skin/ 放页面皮肤，Web.config 引入 config/appSettings.config（只改连接串的端口）</summary>
         public static WebHost Instance
         {
             get
@@ -25,6 +25,13 @@ namespace BrabeNix.Tests
                 Directory.CreateDirectory(Path.Combine(dir, "bin"));
                 foreach (string f in Directory.GetFiles(bin, "*.dll"))
                     File.Copy(f, Path.Combine(dir, "bin", Path.GetFileName(f)));
+                string skin = Path.Combine(TestDb.Root, "001_BrabeNixBll", "Skin");
+                foreach (string f in Directory.GetFiles(skin, "*", SearchOption.AllDirectories))
+                {
+                    string to = Path.Combine(dir, "Skin", f.Substring(skin.Length + 1));
+                    Directory.CreateDirectory(Path.GetDirectoryName(to));
+                    File.Copy(f, to);
+                }
                 Directory.CreateDirectory(Path.Combine(dir, "config"));
                 File.Copy(Path.Combine(bin, "config", "siteconfig.config"), Path.Combine(dir, "config", "siteconfig.config"));
                 File.WriteAllText(Path.Combine(dir, "config", "appSettings.config"),
