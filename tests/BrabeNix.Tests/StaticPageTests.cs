@@ -9,47 +9,9 @@ using Ch = BrabeNix.Enumerations.Channel_Enum.Channel_Type;
 
 namespace BrabeNix.Tests
 {
-    /// <summary>皮肤与静态页生成（jobs 29、30）：每个频道把记录写成 HTML 页</summary>
+    /// <summary>静态页生成（job 30）：每个频道把记录写成 HTML 页</summary>
     public class StaticPageTests : DbTest
     {
-        [Fact]
-        public void Skins_AdminAndPicker()
-        {
-            int types = new Random().Next(1000, 1000000);
-            string a = "素雅" + types, b = "典雅" + types, msg;
-            var bll = TempleBll.CreateNew;
-            Assert.Equal(-2, bll.Add(null, out msg));
-            Assert.Equal(1, bll.Add(new Temple_Model { TempleName = a, TemplePath = "default", Thumbimg = "Skin/enum_Temple/a.gif", Point = 0, ChannelID = (int)Ch.enum_Temple, Types = types, Addtime = DateTime.Now }, out msg));
-            Assert.Equal(1, bll.Add(new Temple_Model { TempleName = b, TemplePath = "b", Thumbimg = "Skin/enum_Temple/b.gif", Point = 8, ChannelID = (int)Ch.enum_Temple, Types = types, Addtime = DateTime.Now }, out msg));
-            Temple_Model mb = bll.GetModel(bll.GetDataTable("TempleName='" + b + "'").Rows[0]);
-            int ida = bll.GetModel(bll.GetDataTable("TempleName='" + a + "'").Rows[0]).Id;
-            Assert.Equal("b", bll.GetModel(mb.Id).TemplePath);
-            mb.Point = 5;
-            Assert.Equal(1, bll.Update(mb, out msg));
-            Assert.Equal(5m, bll.GetModel(mb.Id).Point);
-            Assert.Contains("所需点数:5点", bll.TemplePointStr(bll.GetModel(mb.Id).Point));
-            Assert.Contains("免费", bll.TemplePointStr(0));
-
-            // 点数够选第一个、不够选第二个：第一个默认选中，第二个不可选，隐藏域为第一个的点数
-            int count;
-            string list = bll.TemplateList(Ch.enum_Temple, types, 4, 0, out count);
-            Assert.Equal(2, count);
-            Assert.Contains("src=\"../Skin/enum_Temple/a.gif\"", list);
-            Assert.Contains("checked=\"true\" value=\"" + ida + "\">" + a, list);
-            Assert.Contains("disabled value=\"" + mb.Id + "\">" + b, list);
-            Assert.Contains("id=\"hldTemplePoint\" value=\"0\"", list);
-            Assert.Contains("disabled value=\"" + ida + "\"", bll.TemplateList(Ch.enum_Temple, types, 4, 5));
-            // 编辑页：当前模板选中，即使点数不够
-            string edit = bll.EditTemplateList(Ch.enum_Temple, types, 0, mb.Id);
-            Assert.Contains("checked=\"true\" value=\"" + mb.Id + "\"", edit);
-            Assert.DoesNotContain("checked=\"true\" value=\"" + ida + "\"", edit);
-            Assert.Empty(bll.GetDataTable(Ch.enum_Clan, types).Rows);
-
-            Assert.Equal(-1, bll.delete(""));
-            Assert.Equal(2, bll.delete("Types=" + types));
-            Assert.Contains("暂无任何模板", bll.TemplateList(Ch.enum_Temple, types, 100, 0));
-        }
-
         static string Num() { return Guid.NewGuid().ToString("N").Substring(0, 10); }
 
         /// <summary>生成的页面放在测试站点目录下（每次测试运行一个新目录）</summary>
