@@ -16,9 +16,28 @@ namespace BrabeNix.Tests
         /// <summary>站点目录：bin/ 放程序集，Web.config 引入 config/appSettings.config（只改连接串的端口）</summary>
         public static WebHost Instance
         {
-            get
+            get { return host ?? (host = Create()); }
+        }
+
+        static readonly System.Collections.Generic.Dictionary<string, WebHost> variants = new System.Collections.Generic.Dictionary<string, WebHost>();
+
+        /// <summary>另一个站点目录（另一个应用程序域），其 appSettings.config 与 siteconfig.config 按 (原文, 新文) 对改写</summary>
+        public static WebHost With(params string[] edits)
+        {
+            string key = string.Join("\n", edits);
+            if (!variants.ContainsKey(key)) variants[key] = Create(edits);
+            return variants[key];
+        }
+
+        static string Edit(string text, string[] edits)
+        {
+            for (int i = 0; i + 1 < edits.Length; i += 2) text = text.Replace(edits[i], edits[i + 1]);
+            return text;
+        }
+
+        static WebHost Create(params string[] edits)
+        {
             {
-                if (host != null) return host;
                 string conn = TestDb.ConnectionString;
                 string dir = Path.Combine(Path.GetTempPath(), "brabenix-web-" + Guid.NewGuid().ToString("N"));
                 string bin = AppDomain.CurrentDomain.BaseDirectory;
@@ -26,13 +45,12 @@ namespace BrabeNix.Tests
                 foreach (string f in Directory.GetFiles(bin, "*.dll"))
                     File.Copy(f, Path.Combine(dir, "bin", Path.GetFileName(f)));
                 Directory.CreateDirectory(Path.Combine(dir, "config"));
-                File.Copy(Path.Combine(bin, "config", "siteconfig.config"), Path.Combine(dir, "config", "siteconfig.config"));
-                File.WriteAllText(Path.Combine(dir, "config", "appSettings.config"),
-                    File.ReadAllText(Path.Combine(bin, "config", "appSettings.config")).Replace("127.0.0.1,1433", conn.Substring(conn.IndexOf("127.0.0.1,")).Split(';')[0]));
+                File.WriteAllText(Path.Combine(dir, "config", "siteconfig.config"), Edit(File.ReadAllText(Path.Combine(bin, "config", "siteconfig.config")), edits));
+                File.WriteAllText(Path.Combine(dir, "config", "appSettings.config"), Edit(
+                    File.ReadAllText(Path.Combine(bin, "config", "appSettings.config")), edits).Replace("127.0.0.1,1433", conn.Substring(conn.IndexOf("127.0.0.1,")).Split(';')[0]));
                 File.WriteAllText(Path.Combine(dir, "Web.config"),
                     "<?xml version=\"1.0\"?><configuration><appSettings file=\"config/appSettings.config\" /></configuration>");
-                host = (WebHost)ApplicationHost.CreateApplicationHost(typeof(WebHost), "/", dir);
-                return host;
+                return (WebHost)ApplicationHost.CreateApplicationHost(typeof(WebHost), "/", dir);
             }
         }
 
