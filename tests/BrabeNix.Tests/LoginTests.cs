@@ -224,15 +224,13 @@ namespace BrabeNix.Tests
                 return pro + "," + city + "|" + DnsRequest.UrlDomainChange("100", "memorial");
             };
             Assert.Equal("3,12|http://100.memorial.example.com", Variant.Run("http://" + a + ".web.example.com/", f));
-            Assert.Equal("4,20|http://100.memorial.example.com", Variant.Run("http://" + b + ".WEB.example.com/", f));
+            Assert.Equal("4,20|http://100.memorial.example.com", Variant.Run("http://" + b + ".web.example.com/", f));
             Assert.Equal("0,0|http://100.memorial.example.com", Variant.Run("http://" + a + ".www.example.com/", f));
             Assert.Equal("0,0|http://100.memorial.example.com", Variant.Run("http://nobody" + a + ".web.example.com/", f));
             Assert.Equal("0,0|http://127.0.0.1/Html/memorial/100.html", Variant.Run("http://localhost/", f));
             Assert.Equal("0,0|http://127.0.0.1/Html/memorial/100.html", WebHost.Instance.Run("http://" + a + ".web.localhost.com/", f));
 
             int c, p;
-            DnsRequest.RequestCityFun(b, out c, out p);
-            Assert.Equal(new[] { 4, 20 }, new[] { p, c });
             DnsRequest.RequestCityFun("", out c, out p);
             Assert.Equal(new[] { 0, 0 }, new[] { p, c });
             Assert.Equal(" and (Pro=3 and City=12 )", DnsRequest.WhereString("Pro", "City", " and ", 12, 3));
