@@ -107,13 +107,8 @@ namespace BrabeNix.SQLServerDAL
         /// <returns></returns>
         public string RndNum(ArrayList list, int Rndlen)
         {
-            Random rnd = new Random(Guid.NewGuid().GetHashCode());
-            System.Text.StringBuilder sb = new System.Text.StringBuilder();
-            for (int i = 0; i < Rndlen; i++)
-            {
-                sb.Append(list[rnd.Next(list.Count)]);
-            }
-            return sb.ToString();
+            // 与纪念馆编号同一生成方法
+            return new Memorial_DAL().RndNum(list, Rndlen);
         }
 
         /// <summary>

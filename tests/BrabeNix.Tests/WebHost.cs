@@ -11,12 +11,10 @@ namespace BrabeNix.Tests
     /// </summary>
     public class WebHost : MarshalByRefObject
     {
-        static WebHost host;
-
         /// <summary>站点目录：bin/ 放程序集，Skin/ 放页面皮肤，Web.config 引入 config/appSettings.config（只改连接串的端口）</summary>
         public static WebHost Instance
         {
-            get { return host ?? (host = Create()); }
+            get { return With(); }
         }
 
         static readonly System.Collections.Generic.Dictionary<string, WebHost> variants = new System.Collections.Generic.Dictionary<string, WebHost>();
@@ -35,30 +33,28 @@ namespace BrabeNix.Tests
             return text;
         }
 
-        static WebHost Create(params string[] edits)
+        static WebHost Create(string[] edits)
         {
+            string conn = TestDb.ConnectionString;
+            string dir = Path.Combine(Path.GetTempPath(), "brabenix-web-" + Guid.NewGuid().ToString("N"));
+            string bin = AppDomain.CurrentDomain.BaseDirectory;
+            Directory.CreateDirectory(Path.Combine(dir, "bin"));
+            foreach (string f in Directory.GetFiles(bin, "*.dll"))
+                File.Copy(f, Path.Combine(dir, "bin", Path.GetFileName(f)));
+            string skin = Path.Combine(TestDb.Root, "001_BrabeNixBll", "Skin");
+            foreach (string f in Directory.GetFiles(skin, "*", SearchOption.AllDirectories))
             {
-                string conn = TestDb.ConnectionString;
-                string dir = Path.Combine(Path.GetTempPath(), "brabenix-web-" + Guid.NewGuid().ToString("N"));
-                string bin = AppDomain.CurrentDomain.BaseDirectory;
-                Directory.CreateDirectory(Path.Combine(dir, "bin"));
-                foreach (string f in Directory.GetFiles(bin, "*.dll"))
-                    File.Copy(f, Path.Combine(dir, "bin", Path.GetFileName(f)));
-                string skin = Path.Combine(TestDb.Root, "001_BrabeNixBll", "Skin");
-                foreach (string f in Directory.GetFiles(skin, "*", SearchOption.AllDirectories))
-                {
-                    string to = Path.Combine(dir, "Skin", f.Substring(skin.Length + 1));
-                    Directory.CreateDirectory(Path.GetDirectoryName(to));
-                    File.Copy(f, to);
-                }
-                Directory.CreateDirectory(Path.Combine(dir, "config"));
-                File.WriteAllText(Path.Combine(dir, "config", "siteconfig.config"), Edit(File.ReadAllText(Path.Combine(bin, "config", "siteconfig.config")), edits));
-                File.WriteAllText(Path.Combine(dir, "config", "appSettings.config"), Edit(
-                    File.ReadAllText(Path.Combine(bin, "config", "appSettings.config")), edits).Replace("127.0.0.1,1433", conn.Substring(conn.IndexOf("127.0.0.1,")).Split(';')[0]));
-                File.WriteAllText(Path.Combine(dir, "Web.config"),
-                    "<?xml version=\"1.0\"?><configuration><appSettings file=\"config/appSettings.config\" /></configuration>");
-                return (WebHost)ApplicationHost.CreateApplicationHost(typeof(WebHost), "/", dir);
+                string to = Path.Combine(dir, "Skin", f.Substring(skin.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(to));
+                File.Copy(f, to);
             }
+            Directory.CreateDirectory(Path.Combine(dir, "config"));
+            File.WriteAllText(Path.Combine(dir, "config", "siteconfig.config"), Edit(File.ReadAllText(Path.Combine(bin, "config", "siteconfig.config")), edits));
+            File.WriteAllText(Path.Combine(dir, "config", "appSettings.config"), Edit(
+                File.ReadAllText(Path.Combine(bin, "config", "appSettings.config")), edits).Replace("127.0.0.1,1433", conn.Substring(conn.IndexOf("127.0.0.1,")).Split(';')[0]));
+            File.WriteAllText(Path.Combine(dir, "Web.config"),
+                "<?xml version=\"1.0\"?><configuration><appSettings file=\"config/appSettings.config\" /></configuration>");
+            return (WebHost)ApplicationHost.CreateApplicationHost(typeof(WebHost), "/", dir);
         }
 
         /// <summary>站点的物理目录</summary>
