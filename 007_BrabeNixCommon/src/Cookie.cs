@@ -69,13 +69,19 @@ namespace BrabeNix.Common
         }
 
         /// <summary>
-        /// 删除Cookie（设为已过期）
+        /// 删除Cookie（设为已过期，作用域名取配置Cook_Domain）
         /// </summary>
         /// <param name="cookieName">Cookie名称</param>
         public static void Del(string cookieName)
         {
             HttpCookie cookie = new HttpCookie(cookieName);
             cookie.Expires = DateTime.Now.AddDays(-1);
+            // 与写入时（Cook_Domain）的作用域名一致，浏览器才会删除该Cookie
+            string domain = StringHelper.ReadConfig("Cook_Domain");
+            if (domain != "")
+            {
+                cookie.Domain = domain;
+            }
             HttpContext.Current.Response.Cookies.Set(cookie);
             HttpContext.Current.Request.Cookies.Remove(cookieName);
         }

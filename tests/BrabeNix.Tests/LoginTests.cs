@@ -119,6 +119,37 @@ namespace BrabeNix.Tests
             Assert.Equal(5m, m.Integral);
         }
 
+        /// <summary>响应中的会员 Cookie：作用域名|是否已过期</summary>
+        static string MemberCookie()
+        {
+            HttpCookie c = HttpContext.Current.Response.Cookies["BrabeNix_999qm"];
+            return c.Domain + "|" + (c.Expires != DateTime.MinValue && c.Expires < DateTime.Now);
+        }
+
+        /// <summary>设置了 Cook_Domain 的站点：退出时过期的会员 Cookie 与登录时写入的同一作用域名</summary>
+        [Fact]
+        public void MemberLogout_ExpiresCookieUnderCookDomain()
+        {
+            string a = Unique("dom");
+            AddUser(a, "secret", 0);
+            WebHost site = WebHost.With("key=\"Cook_Domain\" value=\"\"", "key=\"Cook_Domain\" value=\".example.com\"");
+            string setCookie, exitCookie;
+            Assert.Equal(".example.com|False", site.Run("http://www.example.com/login.aspx?u=" + a, "", () =>
+            {
+                string m;
+                Users_Bll.CreatNew.UserLogin(Q("u"), "secret", 30, 5, out m);
+                return MemberCookie();
+            }, out setCookie));
+            Assert.Equal(a + "|.example.com|True|0", site.Run("http://www.example.com/exit.aspx", setCookie, () =>
+            {
+                var p = SaveType_Factory.Create();
+                string name = p.GetUserName;
+                p.UserExit();
+                return name + "|" + MemberCookie() + "|" + p.GetUserID;
+            }, out exitCookie));
+            Assert.Equal("BrabeNix_999qm=", exitCookie);
+        }
+
         /// <summary>定时检测在线：超时者下线且不累计，未超时者累计距上次活动的分钟数</summary>
         [Fact]
         public void CheckUserOnline_FlipsStaleUsersAndAddsActiveMinutes()
