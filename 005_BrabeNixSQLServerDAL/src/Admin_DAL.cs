@@ -119,7 +119,7 @@ namespace BrabeNix.SQLServerDAL
             db.ParameterArry[] par = new db.ParameterArry[2];
             par[0].dbType = System.Data.SqlDbType.VarChar;
             par[0].parName = "@LastLoginTime";
-            par[0].objValue = System.DateTime.Now.ToString();
+            par[0].objValue = System.DateTime.Now.ToString("s");
 
             par[1].dbType = System.Data.SqlDbType.VarChar;
             par[1].parName = "@LastLoginIP";

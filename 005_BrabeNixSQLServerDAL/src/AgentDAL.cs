@@ -258,7 +258,7 @@ namespace BrabeNix.SQLServerDAL
         public void UpdateAgentLast(int id)
         {
             db hdb = new db();
-            string sql = "Update Agent Set LoginCount=LoginCount+1,LoginTime='" + System.DateTime.Now + "',LoginIP=@LoginIP  where Id=" + id.ToString();
+            string sql = "Update Agent Set LoginCount=LoginCount+1,LoginTime='" + System.DateTime.Now.ToString("s") + "',LoginIP=@LoginIP  where Id=" + id.ToString();
             db.ParameterArry[] pArry =
                 {
                     new db.ParameterArry {parName = "@LoginIP", dbType = SqlDbType.VarChar, objValue = StringHelper.Ip() + "" }

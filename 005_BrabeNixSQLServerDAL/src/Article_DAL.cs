@@ -134,38 +134,44 @@ namespace BrabeNix.SQLServerDAL
             pars[0].dbType = SqlDbType.Int; pars[0].objValue = ArticleID; pars[0].parName = "@ArticleID";
             string sql = "SELECT * FROM [Article] where ArticleID=@ArticleID";
             SqlDataReader DR = DB.GetSqlDataReader(sql, pars);
-            while (DR.Read())
+            try
             {
-                model.ArticleID = DR.GetInt32(0);
-                model.Title = DR.GetString(1);
-                model.Author = DR.GetString(2);
-                model.CopyFrom = DR.GetString(3);
-                model.IsMaster = DR.GetInt32(4);
-                model.EditorId = DR.GetInt32(5);
-                model.KeyWord = DR.GetString(6);
-                model.Hits = DR.GetInt32(7);
-                model.UpdateTime = DR.GetDateTime(8);
-                model.IsHot = DR.GetInt32(9);
-                model.IsTop = DR.GetInt32(10);
-                model.IsCommend = DR.GetInt32(11);
-                model.IsPassed = DR.GetInt32(12);
-                model.Content = DR.GetString(13);
-                model.IncludePic = DR.GetInt32(14);
-                model.DefaultPicUrl = DR.GetString(15);
-                model.ReadScore = DR.GetInt32(16);
-                model.ClassID = DR.GetInt32(17);
-                model.IsDel = DR.GetInt32(18);
-                model.TitleFontColor = DR.GetString(19);
-                model.TitleFontType = DR.GetInt32(20);
-                model.TitleFontBlod = DR.GetInt32(21);
-                model.TitleFontIta = DR.GetInt32(22);
-                model.MaxCharPerPage = DR.GetInt32(23);
-                model.AppraiseNum = DR.GetInt32(24);
-                model.ChannelTypeID = DR.GetInt32(25);
-                model.ChannelType = DR.GetInt32(26);
+                while (DR.Read())
+                {
+                    model.ArticleID = DR.GetInt32(0);
+                    model.Title = DR.GetString(1);
+                    model.Author = DR.GetString(2);
+                    model.CopyFrom = DR.GetString(3);
+                    model.IsMaster = DR.GetInt32(4);
+                    model.EditorId = DR.GetInt32(5);
+                    model.KeyWord = DR.GetString(6);
+                    model.Hits = DR.GetInt32(7);
+                    model.UpdateTime = DR.GetDateTime(8);
+                    model.IsHot = DR.GetInt32(9);
+                    model.IsTop = DR.GetInt32(10);
+                    model.IsCommend = DR.GetInt32(11);
+                    model.IsPassed = DR.GetInt32(12);
+                    model.Content = DR.GetString(13);
+                    model.IncludePic = DR.GetInt32(14);
+                    model.DefaultPicUrl = DR.GetString(15);
+                    model.ReadScore = DR.GetInt32(16);
+                    model.ClassID = DR.GetInt32(17);
+                    model.IsDel = DR.GetInt32(18);
+                    model.TitleFontColor = DR.GetString(19);
+                    model.TitleFontType = DR.GetInt32(20);
+                    model.TitleFontBlod = DR.GetInt32(21);
+                    model.TitleFontIta = DR.GetInt32(22);
+                    model.MaxCharPerPage = DR.GetInt32(23);
+                    model.AppraiseNum = DR.GetInt32(24);
+                    model.ChannelTypeID = DR.GetInt32(25);
+                    model.ChannelType = DR.GetInt32(26);
+                }
             }
-            DB.close();
-            DB.Dispose();
+            finally
+            {
+                DB.close();
+                DB.Dispose();
+            }
             return model;
         }
 

@@ -205,7 +205,7 @@ namespace BrabeNix.SQLServerDAL
 
 
             db conn = new db();
-            DataTable dt = null;
+            DataTable dt = new DataTable();
             try
             {
                 dt = conn.GetSql_DataTable("Select * from Cemetery_AddNumId" + strFilter);

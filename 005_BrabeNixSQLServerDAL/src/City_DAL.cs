@@ -145,7 +145,7 @@ namespace BrabeNix.SQLServerDAL
         public void UpdateOrder(int id)
         {
             db hdb = new db();
-            string sql = "update City Set Addtime='" + DateTime.Now + "' where id=" + id + " ";
+            string sql = "update City Set Addtime='" + DateTime.Now.ToString("s") + "' where id=" + id + " ";
             hdb.Execute_Noget(sql);
         }
     }

@@ -351,8 +351,8 @@ namespace BrabeNix.SQLServerDAL
         public DataSet GetPage(string sql, int currentPage, int pagesize, out int recordcount)
         {
             recordcount = GetPageRecord(sql);
-            if (currentPage > recordcount)
-                currentPage = recordcount;
+            if (currentPage > (recordcount + pagesize - 1) / pagesize)
+                currentPage = (recordcount + pagesize - 1) / pagesize;
             // Page numbers are 1-based; zero or negative becomes page 1, which also covers an
             // empty result.
             if (currentPage <= 0)
@@ -376,13 +376,20 @@ namespace BrabeNix.SQLServerDAL
             // ORDER BY is stripped because SQL Server rejects it in a derived table without TOP.
             // For example, "select * from t order by id" becomes "select count(*) from (select *
             // from t ) as temp". The pattern's dot does not cross line breaks, so the cut stops at
-            // the end of that line.
-            sql = Regex.Replace(sql.ToLower(), @"order by.*", "");
+            // the end of that line; the rest of the text keeps its case.
+            sql = Regex.Replace(sql, @"order by.*", "", RegexOptions.IgnoreCase);
             sql = "select count(*) from (" + sql + ") as temp";
             SqlCommand cmd = new SqlCommand(sql, _Connection);
             cmd.Connection.Open();
-            int recordcount = (int)cmd.ExecuteScalar();
-            return recordcount;
+            try
+            {
+                int recordcount = (int)cmd.ExecuteScalar();
+                return recordcount;
+            }
+            finally
+            {
+                _Connection.Close();
+            }
         }
 
 
@@ -466,9 +473,8 @@ namespace BrabeNix.SQLServerDAL
             string filepath = "E:\\ex\\ExceptionLog.txt";
             StringBuilder error = new StringBuilder();
             // Each entry holds the raw URL and local time, then the exception source and message,
-            // separated by blank lines. It reads HttpContext.Current, so it needs a current web
-            // request.
-            error.Append(HttpContext.Current.Request.RawUrl + "       " + DateTime.Now.ToString());
+            // separated by blank lines. Outside a web request the URL is left empty.
+            error.Append((HttpContext.Current != null ? HttpContext.Current.Request.RawUrl : "") + "       " + DateTime.Now.ToString());
             error.Append("\r\n");
             error.Append("\r\n");
             error.Append(ex.Source);

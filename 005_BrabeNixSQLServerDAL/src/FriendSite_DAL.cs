@@ -259,6 +259,10 @@ namespace BrabeNix.SQLServerDAL
             {
                 v.Channel = dr["channel"].ToString();
             }
+            if (dr["Orders"] != null)
+            {
+                v.Orders = StringHelper.isNumber_int(dr["Orders"].ToString());
+            }
             if (dr["typeid"]!=null)
             {
                 v.TypeId = StringHelper.isNumber_int(dr["typeid"].ToString());

@@ -128,24 +128,30 @@ namespace BrabeNix.SQLServerDAL
             model.Version = "";
             model.Province = 0;
             model.City = 0;
-            if (reader.Read())
+            try
             {
-                // Columns are read by ordinal, so this relies on select * returning them in table
-                // order: Id, the six text columns, then Province and City. GetString throws on a
-                // NULL column.
-                model.Id = reader.GetInt32(0);
-                model.SiteName = reader.GetString(1);
-                model.LogoURL = reader.GetString(2);
-                model.MangerName = reader.GetString(3);
-                model.ManagerEmail = reader.GetString(4);
-                model.SiteQQ = reader.GetString(5);
-                model.Version = reader.GetString(6);
-                model.Province = reader.GetInt32(7);
-                model.City = reader.GetInt32(8);
+                if (reader.Read())
+                {
+                    // Columns are read by ordinal, so this relies on select * returning them in table
+                    // order: Id, the six text columns, then Province and City. GetString throws on a
+                    // NULL column.
+                    model.Id = reader.GetInt32(0);
+                    model.SiteName = reader.GetString(1);
+                    model.LogoURL = reader.GetString(2);
+                    model.MangerName = reader.GetString(3);
+                    model.ManagerEmail = reader.GetString(4);
+                    model.SiteQQ = reader.GetString(5);
+                    model.Version = reader.GetString(6);
+                    model.Province = reader.GetInt32(7);
+                    model.City = reader.GetInt32(8);
+                }
             }
-            // The reader was opened with CloseConnection, so closing it also closes the
-            // connection.
-            reader.Close();
+            finally
+            {
+                // The reader was opened with CloseConnection, so closing it also closes the
+                // connection.
+                reader.Close();
+            }
             return model;
         }
     }

@@ -339,8 +339,8 @@ namespace BrabeNix.SQLServerDAL {
                 if (dr["logins"] != null) { model.Logins =  BrabeNix.Common.StringHelper.isNumber_int(dr["Logins"].ToString());}
                 if (dr["QQ"] != null) { model.QQ = dr["QQ"].ToString(); }
                 if (dr["MSN"] != null) { model.Msn = dr["MSN"].ToString(); }
-                if (dr["lastlogin"] != null) { model.LastLogin = Convert.ToDateTime(dr["lastlogin"].ToString()); }
-                if (dr["loginOutTime"] != null) { model.loginOutTime = Convert.ToDateTime(dr["loginOutTime"].ToString()); }
+                if (dr["lastlogin"] != DBNull.Value) { model.LastLogin = Convert.ToDateTime(dr["lastlogin"].ToString()); }
+                if (dr["loginOutTime"] != DBNull.Value) { model.loginOutTime = Convert.ToDateTime(dr["loginOutTime"].ToString()); }
                 if (dr["OnlineTime"] != null) { model.OnlineTime =  BrabeNix.Common.StringHelper.isNumber_decimal(dr["OnlineTime"].ToString());}
                 if (dr["LastIP"] != null) { model.LastIP = dr["LastIP"].ToString(); }
                 if (dr["lockuser"] != null) { model.LockUser =  BrabeNix.Common.StringHelper.isNumber_int(dr["LockUser"].ToString());}
@@ -482,6 +482,7 @@ namespace BrabeNix.SQLServerDAL {
             }
             catch (Exception ex)
             {
+                t = -1;
                 CustomException c = new CustomException(ex);
             }
             finally
@@ -582,7 +583,7 @@ namespace BrabeNix.SQLServerDAL {
             parameterArray[0].parName = "@LastIP";
 
             db db = new db();
-            db.ExcSql("Update [Users] Set  loginOutTime=RealTime,LastIP=@LastIP,IsOnline=1,RealTime='" + System.DateTime.Now + "', LastLogin='" + System.DateTime.Now + "' Where Lockuser=0  " + Filter, parameterArray);
+            db.ExcSql("Update [Users] Set  loginOutTime=RealTime,LastIP=@LastIP,IsOnline=1,RealTime='" + System.DateTime.Now.ToString("s") + "', LastLogin='" + System.DateTime.Now.ToString("s") + "' Where Lockuser=0  " + Filter, parameterArray);
             db.close();
         }
 
@@ -592,7 +593,7 @@ namespace BrabeNix.SQLServerDAL {
         /// <param name="Filter">过滤条件</param>
         public void UpdateLastOutTime(string Filter)
         {
-            string SqlStr = "  Update [Users] Set IsOnline=0,loginOutTime='" + System.DateTime.Now + "',OnlineTime=OnlineTime+datediff(n,lastlogin,getdate()) Where Lockuser=0   " + Filter;
+            string SqlStr = "  Update [Users] Set IsOnline=0,loginOutTime='" + System.DateTime.Now.ToString("s") + "',OnlineTime=OnlineTime+datediff(n,lastlogin,getdate()) Where Lockuser=0   " + Filter;
             db db = new db();
             db.Execute_Noget(SqlStr);
             db.close();
@@ -605,7 +606,7 @@ namespace BrabeNix.SQLServerDAL {
         /// <param name="checkTime_Int">检测间隔(分钟)</param>
         public void CheckUserOnline(string Filter, int checkTime_Int)
         {
-            System.DateTime d = System.DateTime.Now;
+            string d = System.DateTime.Now.ToString("s");
             string SqlStr = "  Update Users set  IsOnline=(case when datediff(n,RealTime,'" + d + "')>" + checkTime_Int + " then 0  else 1 end )";
             if (Filter != "")
             {

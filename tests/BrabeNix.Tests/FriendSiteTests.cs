@@ -22,7 +22,7 @@ namespace BrabeNix.Tests
             Assert.Equal(2, dt.Rows.Count);
             int id = (int)dt.Rows[0]["id"];
             FriendSite_Model m = f.GetModel(id);
-            Assert.Equal(new object[] { tag + "甲", "http://a.example.cn", 3, "News_Memorial", 1 }, new object[] { m.SiteName, m.SiteUrl, m.TypeId, m.Channel, m.IsCheck });
+            Assert.Equal(new object[] { tag + "甲", "http://a.example.cn", 3, "News_Memorial", 1, 2 }, new object[] { m.SiteName, m.SiteUrl, m.TypeId, m.Channel, m.IsCheck, m.Orders });
             Assert.True((DateTime.Now - m.Addtime).TotalMinutes < 5);
             Assert.Equal(tag + "乙", f.GetModel(dt.Rows[1]).SiteName);
 

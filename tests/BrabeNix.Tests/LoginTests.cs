@@ -62,6 +62,10 @@ namespace BrabeNix.Tests
             Assert.Equal(new[] { "new@mail.cn", "10001", "pa2", "管理员备注" }, new[] { back.UserEmail, back.QQ, back.Pwd, back.Readme });
             Assert.Equal(5, back.Province);
             Assert.Equal(b + "@mail.cn", u.GetModel(idb).UserEmail);
+            // 从未登录过的会员（lastlogin 为空）其余字段照常读出
+            DataRow never = Rows("select * from Users where Userid=" + idb)[0];
+            never["lastlogin"] = DBNull.Value;
+            Assert.Equal(10m, new BrabeNix.SQLServerDAL.User_DAL().GetModel(never).Point);
 
             Assert.Equal(1, u.UserLock(ida));
             Assert.Equal(1, u.GetModel(ida).LockUser);

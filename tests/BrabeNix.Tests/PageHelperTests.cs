@@ -60,6 +60,29 @@ namespace BrabeNix.Tests
             Assert.Equal("2:甲乙|1:丙|3", r);
         }
 
+        /// <summary>DbHelper.GetPage 取完一页即关闭连接（连接池只有一个连接时，下一次查询不必等待）</summary>
+        [Fact]
+        public void DbHelper_GetPageClosesConnection()
+        {
+            string tag = "分页连接" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            foreach (string n in new[] { "甲", "乙", "丙" })
+                TestDb.Exec("insert into LeaveInfo (LeaveName,Topic,Types) values ('" + n + "','" + tag + "',1)");
+            BrabeNix.Config.BaseConfig cfg = BrabeNix.Config.BaseConfig.GetBaseConfig();
+            string conn = cfg.DbConnectstring;
+            cfg.DbConnectstring = conn + "Max Pool Size=1;Connect Timeout=3;Application Name=" + tag + ";";
+            try
+            {
+                int count;
+                DataSet ds = new BrabeNix.SQLServerDAL.DbHelper().GetPage("select LeaveName from LeaveInfo where Topic='" + tag + "' order by Id", 2, 2, out count);
+                Assert.Equal(new object[] { 3, "丙" }, new object[] { count, ds.Tables["PagerTable"].Rows[0][0] });
+                Assert.Equal(3, new BrabeNix.SQLServerDAL.DbHelper().GetPageRecord("select * from LeaveInfo where Topic='" + tag + "'"));
+            }
+            finally
+            {
+                cfg.DbConnectstring = conn;
+            }
+        }
+
         [Fact]
         public void ExcuteSqlText_RunsRawSql()
         {
