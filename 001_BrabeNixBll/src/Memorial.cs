@@ -258,9 +258,9 @@ namespace BrabeNix.Bll
                             stb_Ruquest.AppendLine("<script src='" + systemConfig.InstallDir + "Script/CheckIsPwd.Aspx?id=" + mo.Id + "&rnd=" + new System.Random().Next(1000, 9999999) + "'></script>");
                             stb_Ruquest.AppendLine("<script>");
                             stb_Ruquest.AppendLine("<!--");
-                            // These values are written into JavaScript string literals without
-                            // escaping.
-                            stb_Ruquest.AppendLine("var Numid='" + mo.NumId + "';");
+                            // Numid is text, so it is escaped for the quoted script literal; the
+                            // other values are numbers.
+                            stb_Ruquest.AppendLine("var Numid='" + System.Web.HttpUtility.JavaScriptStringEncode(mo.NumId) + "';");
                             stb_Ruquest.AppendLine("var id='" + mo.Id + "';");
                             stb_Ruquest.AppendLine("var UserID='" + mo.CreateId + "';");
                             stb_Ruquest.AppendLine("var Pid='" + mo.Province + "';");

@@ -156,7 +156,7 @@ namespace BrabeNix.Bll
                             sb = new StringBuilder();
                             sb.AppendLine("<script>");
                             sb.AppendLine("<!--");
-                            sb.AppendLine("var Numid='"+md.MuId+"';");
+                            sb.AppendLine("var Numid='"+HttpUtility.JavaScriptStringEncode(md.MuId)+"';");
                             sb.AppendLine("var id='"+md.Id+"';");
                             sb.AppendLine("var UserID='"+md.CreateId+"';");
                             sb.AppendLine("var Pid='"+md.Province+"';");

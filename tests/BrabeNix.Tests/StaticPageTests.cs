@@ -55,16 +55,17 @@ namespace BrabeNix.Tests
         public void Memorial_PagePerHall()
         {
             int skin = Skin(Ch.News_Memorial);
-            string n1 = Num(), n2 = Num();
+            string n1 = Num(), n2 = "O'" + Num();
             TestDb.Exec("insert into memorial(Numid,Names,Birthday,DepartTime,ReadMe,CreateId,Province,City,TempleId,IsCheck) values('" + n1 + "','李明远','1930-05-01','2010-03-02','一生勤劳',7,11,12," + skin + ",1)");
-            TestDb.Exec("insert into memorial(Numid,Names,Birthday,DepartTime,ReadMe,CreateId,Province,City,TempleId,IsCheck) values('" + n2 + "','王秀英','1935-06-01','2012-04-05','慈母',8,11,12," + skin + ",1)");
+            TestDb.Exec("insert into memorial(Numid,Names,Birthday,DepartTime,ReadMe,CreateId,Province,City,TempleId,IsCheck) values('" + n2.Replace("'", "''") + "','王秀英','1935-06-01','2012-04-05','慈母',8,11,12," + skin + ",1)");
             int id1 = Id("select id from memorial where Numid='" + n1 + "'");
 
             Made(Page(Ch.News_Memorial, n1), "<title>李明远纪念馆 - 网上纪念馆</title>", "<p>1930-05-01 - 2010-03-02</p>", "一生勤劳",
                 "var Numid='" + n1 + "';", "var UserID='7';", "Script/CheckIsPwd.Aspx?id=" + id1 + "&",
                 "Script/ScriptMemory.aspx?id=" + id1 + "&channel=News_Memorial&num=10&IsScroll=true&h=200");
             string p2 = Page(Ch.News_Memorial, n2);
-            Made(p2, "<h1>王秀英纪念馆</h1>", "慈母");
+            // 馆号里的引号在脚本字符串中转义
+            Made(p2, "<h1>王秀英纪念馆</h1>", "慈母", "var Numid='" + n2.Replace("'", "\\u0027") + "';");
             Assert.DoesNotContain("李明远", p2);
         }
 
