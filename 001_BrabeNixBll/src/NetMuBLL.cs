@@ -166,7 +166,6 @@ namespace BrabeNix.Bll
                             sb.AppendLine("<script src='"+systemConfig.InstallDir+"Script/jquery.js'></script>");
                             sb.AppendLine("<script src='"+systemConfig.InstallDir+"Script/Cemetery.Aspx'></script>");
                             sb.AppendLine("<script src='"+systemConfig.InstallDir+"Script/Cememtery_AddMsg.aspx'></script>");
-                            sb.AppendLine("<script src='"+systemConfig.InstallDir+"Script/Cememtery_AddMsg.aspx'></script>");
                             sb.AppendLine("<script src='"+systemConfig.InstallDir+"Script/Cemetery_load.aspx?id="+md.Id+"&rnd="+new Random().Next(1000,9999999)+"'></script>");
 
                             //写入生成的页面

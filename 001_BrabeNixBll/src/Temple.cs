@@ -229,7 +229,8 @@ namespace BrabeNix.Bll
             }
             catch
             {
-                return stb;
+                //读取失败时抛出，不返回空白或半截的页面
+                throw;
             }
         }
 
@@ -369,7 +370,8 @@ namespace BrabeNix.Bll
 
                 sbhtml.AppendLine("</ul>");
 
-                sbhtml.AppendLine(strHiddenPoint);
+                //没有可选的模板时点数为0
+                sbhtml.AppendLine(strHiddenPoint.Replace("{0}", "0"));
             }
             else
             {

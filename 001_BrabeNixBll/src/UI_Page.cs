@@ -7,6 +7,7 @@ using BrabeNix.Model;
 using BrabeNix.Enumerations;
 using BrabeNix.IDAL;
 using System.Web;
+using BrabeNix.Config;
 
 namespace BrabeNix.Bll
 {
@@ -64,8 +65,8 @@ namespace BrabeNix.Bll
                                                                                     
                 sbval.AppendLine(" 欢迎您，<font color=green><b>" + HttpUtility.HtmlEncode(GetLoginInfo.GetUserName) + "</b></font>！");
                 sbval.AppendLine("<br>在线时长： <strong class=\"blown\">" + StringHelper.FromatOnlineTime(model.OnlineTime.ToString()) + "</strong><br />");
-                sbval.AppendLine("可用积分： <strong class=\"blown\">" + model.Integral.ToString("#.##") + "</strong> 分<br />");
-                sbval.AppendLine("可用点数： <strong class=\"blown\">" + model.Point.ToString("#.##") + "</strong> 点");
+                sbval.AppendLine("可用积分： <strong class=\"blown\">" + model.Integral.ToString("0.##") + "</strong> 分<br />");
+                sbval.AppendLine("可用点数： <strong class=\"blown\">" + model.Point.ToString("0.##") + "</strong> 点");
                 sbval.AppendLine(" <br><b><a href='" + System_Lable.SystemGetCache.InstallDir + "Users/' target='_blank'>用户建管面板</a>：</b>");
                 sbval.AppendLine("<br>&nbsp;&nbsp;&nbsp;<a href='" + System_Lable.SystemGetCache.InstallDir + "Users/EditPwd.Aspx'>修改密码</a>");
                 sbval.AppendLine("&nbsp;&nbsp;<a href='" + System_Lable.SystemGetCache.InstallDir + "Users/MyInfo.Aspx'>个人信息</a><br>");
@@ -258,8 +259,10 @@ namespace BrabeNix.Bll
                     sbval.AppendLine("<center><br><br><br>对不起，暂时没有推荐的先祖宗祠<br><br><br></center>");
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                new CustomException(ex);//记录异常
+                return "";
             }
             return sbval.ToString();
         }
@@ -501,7 +504,8 @@ namespace BrabeNix.Bll
             }
             catch (Exception ex)
             {
-                return ex.Message;
+                new CustomException(ex);//记录异常
+                return "";
             }
             return sbval.ToString();
         }
@@ -554,7 +558,8 @@ namespace BrabeNix.Bll
             }
             catch (Exception ex)
             {
-                return ex.Message;
+                new CustomException(ex);//记录异常
+                return "";
             }
             return sbval.ToString();
         }
@@ -605,7 +610,8 @@ namespace BrabeNix.Bll
             }
             catch (Exception ex)
             {
-                return ex.Message;
+                new CustomException(ex);//记录异常
+                return "";
             }
             return sbval.ToString();
         }
@@ -655,7 +661,8 @@ namespace BrabeNix.Bll
             }
             catch (Exception ex)
             {
-                return ex.Message;
+                new CustomException(ex);//记录异常
+                return "";
             }
             return sbval.ToString();
         }
@@ -791,9 +798,10 @@ namespace BrabeNix.Bll
                 }
 
             }
-            catch
+            catch (Exception ex)
             {
-                return "<center>暂无最新建馆</center>";
+                new CustomException(ex);//记录异常
+                return "";
             }
             return sbval.ToString();
         }
