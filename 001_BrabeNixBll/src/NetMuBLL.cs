@@ -156,7 +156,7 @@ namespace BrabeNix.Bll
                             sb = new StringBuilder();
                             sb.AppendLine("<script>");
                             sb.AppendLine("<!--");
-                            sb.AppendLine("var Numid='"+md.MuId+"';");
+                            sb.AppendLine("var Numid='"+HttpUtility.JavaScriptStringEncode(md.MuId)+"';");
                             sb.AppendLine("var id='"+md.Id+"';");
                             sb.AppendLine("var UserID='"+md.CreateId+"';");
                             sb.AppendLine("var Pid='"+md.Province+"';");
@@ -165,7 +165,6 @@ namespace BrabeNix.Bll
                             sb.AppendLine("</script>");
                             sb.AppendLine("<script src='"+systemConfig.InstallDir+"Script/jquery.js'></script>");
                             sb.AppendLine("<script src='"+systemConfig.InstallDir+"Script/Cemetery.Aspx'></script>");
-                            sb.AppendLine("<script src='"+systemConfig.InstallDir+"Script/Cememtery_AddMsg.aspx'></script>");
                             sb.AppendLine("<script src='"+systemConfig.InstallDir+"Script/Cememtery_AddMsg.aspx'></script>");
                             sb.AppendLine("<script src='"+systemConfig.InstallDir+"Script/Cemetery_load.aspx?id="+md.Id+"&rnd="+new Random().Next(1000,9999999)+"'></script>");
 
