@@ -351,8 +351,9 @@ namespace BrabeNix.SQLServerDAL
         public DataSet GetPage(string sql, int currentPage, int pagesize, out int recordcount)
         {
             recordcount = GetPageRecord(sql);
-            if (currentPage > (recordcount + pagesize - 1) / pagesize)
-                currentPage = (recordcount + pagesize - 1) / pagesize;
+            int pagecount = (recordcount + pagesize - 1) / pagesize;
+            if (currentPage > pagecount)
+                currentPage = pagecount;
             // Page numbers are 1-based; zero or negative becomes page 1, which also covers an
             // empty result.
             if (currentPage <= 0)
