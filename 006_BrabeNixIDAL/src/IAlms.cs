@@ -4,7 +4,6 @@ namespace BrabeNix.IDAL
 {
     /// <summary>
     /// 捐款数据访问。实现：BrabeNix.SQLServerDAL.Alms_DAl（internal 类）。
-    /// 树中尚无调用方；成员为 Alms_DAl 的全部公开方法，供 Bll.Alms_BLL 使用。
     /// </summary>
     public interface IAlms
     {

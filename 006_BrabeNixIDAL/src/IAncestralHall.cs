@@ -4,7 +4,7 @@ using BrabeNix.Model;
 namespace BrabeNix.IDAL
 {
     /// <summary>
-    /// 宗祠数据访问。实现类 BrabeNix.SQLServerDAL.AncestralHall_DAL 尚不存在；签名取自 Bll.AncestralHallBLL 的调用。
+    /// 宗祠数据访问。实现：BrabeNix.SQLServerDAL.AncestralHall_DAL。
     /// </summary>
     public interface IAncestralHall
     {

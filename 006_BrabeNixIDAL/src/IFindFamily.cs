@@ -4,7 +4,7 @@ using BrabeNix.Model;
 namespace BrabeNix.IDAL
 {
     /// <summary>
-    /// 寻亲数据访问。实现类 BrabeNix.SQLServerDAL.FindFamilyDAL 尚不存在；签名取自 Bll.FindFamilyBLL 的调用。
+    /// 寻亲数据访问。实现：BrabeNix.SQLServerDAL.FindFamilyDAL。
     /// </summary>
     public interface IFindFamily
     {

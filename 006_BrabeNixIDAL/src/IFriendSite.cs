@@ -4,7 +4,6 @@ namespace BrabeNix.IDAL
 {
     /// <summary>
     /// 友情链接数据访问。实现：BrabeNix.SQLServerDAL.FriendSite_DAL。
-    /// 树中尚无调用方；成员为实现类的全部公开方法，供 Bll.FriendSite 使用。
     /// </summary>
     public interface IFriendSite
     {

@@ -4,7 +4,7 @@ using BrabeNix.Model;
 namespace BrabeNix.IDAL
 {
     /// <summary>
-    /// 纪念馆数据访问。实现类 BrabeNix.SQLServerDAL.Memorial_DAL 尚不存在；签名取自 Bll.Memorial 的调用。
+    /// 纪念馆数据访问。实现：BrabeNix.SQLServerDAL.Memorial_DAL。
     /// </summary>
     public interface IMemorial
     {

@@ -4,7 +4,6 @@ namespace BrabeNix.IDAL
 {
     /// <summary>
     /// 纪念馆类型数据访问。实现：BrabeNix.SQLServerDAL.Memorial_Type_DAL。
-    /// 树中尚无调用方；成员为实现类的全部公开方法。
     /// </summary>
     public interface IMemorial_Type
     {

@@ -3,7 +3,7 @@ using BrabeNix.Model;
 namespace BrabeNix.IDAL
 {
     /// <summary>
-    /// 背景音乐数据访问。实现类 BrabeNix.SQLServerDAL.MusicDAL 尚不存在；签名取自 Bll.MusicBLL 的调用。
+    /// 背景音乐数据访问。实现：BrabeNix.SQLServerDAL.MusicDAL。
     /// </summary>
     public interface IMusic
     {

@@ -4,7 +4,7 @@ using BrabeNix.Model;
 namespace BrabeNix.IDAL
 {
     /// <summary>
-    /// 网墓数据访问。实现类 BrabeNix.SQLServerDAL.NetMu_DAL 尚不存在；签名取自 Bll.NetMuBLL 的调用。
+    /// 网墓数据访问。实现：BrabeNix.SQLServerDAL.NetMu_DAL。
     /// </summary>
     public interface INetMu
     {

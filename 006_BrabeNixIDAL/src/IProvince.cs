@@ -3,7 +3,7 @@ using BrabeNix.Model;
 namespace BrabeNix.IDAL
 {
     /// <summary>
-    /// 省份数据访问。实现类 BrabeNix.SQLServerDAL.Province_DAL 尚不存在；签名取自 Bll.Province 的调用。
+    /// 省份数据访问。实现：BrabeNix.SQLServerDAL.Province_DAL。
     /// </summary>
     public interface IProvince
     {

@@ -3,7 +3,7 @@ using BrabeNix.Model;
 namespace BrabeNix.IDAL
 {
     /// <summary>
-    /// 模板数据访问。实现类 BrabeNix.SQLServerDAL.Temple_DAL 尚不存在；签名取自 Bll.Temple 的调用。
+    /// 模板数据访问。实现：BrabeNix.SQLServerDAL.Temple_DAL。
     /// </summary>
     public interface ITemple
     {
