@@ -1,5 +1,5 @@
 -- BrabeNix database schema: the tables and the paging procedure that the code in
--- 001_BrabeNixBll and 005_BrabeNixSQLServerDAL uses (see shared/sql-inventory.md, part 1).
+-- 001_BrabeNixBll and 005_BrabeNixSQLServerDAL uses.
 -- Plain T-SQL for SQL Server. Batches are separated by GO lines.
 -- Chinese text is stored in varchar/text columns, so on a real server create the database
 -- with a Chinese collation, for example: CREATE DATABASE BrabeNix COLLATE Chinese_PRC_CI_AS
