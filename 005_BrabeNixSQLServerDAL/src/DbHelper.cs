@@ -32,11 +32,11 @@ namespace BrabeNix.SQLServerDAL
         }
         public DbHelper()
         {
-            _Connection = GetConnStr();
+            _Connection = GetConnection();
         }
 
 
-        private SqlConnection GetConnStr()
+        private SqlConnection GetConnection()
         {
             _Connection = new SqlConnection(ConnStr);
             return _Connection;
