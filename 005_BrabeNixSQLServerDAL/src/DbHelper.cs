@@ -384,8 +384,7 @@ namespace BrabeNix.SQLServerDAL
             cmd.Connection.Open();
             try
             {
-                int recordcount = (int)cmd.ExecuteScalar();
-                return recordcount;
+                return (int)cmd.ExecuteScalar();
             }
             finally
             {
