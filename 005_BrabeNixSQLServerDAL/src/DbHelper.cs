@@ -51,10 +51,10 @@ namespace BrabeNix.SQLServerDAL
             {
                 ParameterArry item = parameter[i];
                 // A size of 0 leaves the parameter size to be inferred from the value.
-                SqlParameter parameter1 = new SqlParameter(item.parName, item.dbType, item.size);
-                parameter1.Direction = item.PbDirection;
-                parameter1.Value = item.objValue;
-                command.Parameters.Add(parameter1);
+                SqlParameter sqlParameter = new SqlParameter(item.parName, item.dbType, item.size);
+                sqlParameter.Direction = item.PbDirection;
+                sqlParameter.Value = item.objValue;
+                command.Parameters.Add(sqlParameter);
             }
             return command;
         }
