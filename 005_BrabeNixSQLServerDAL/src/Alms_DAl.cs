@@ -120,7 +120,7 @@ namespace BrabeNix.SQLServerDAL
         /// <returns></returns>
         public int Add(BrabeNix.Model.Alms_Model md)
         {
-            int outID5 = 0;
+            int outID = 0;
             db db = new db();
             db.ParameterArry[] pras = ItemsParamer(md);
             try
@@ -128,13 +128,13 @@ namespace BrabeNix.SQLServerDAL
                 pras[6].objValue = StringHelper.Ip();
                 string sqlStr = "Insert into Alms(TrueName,Email,UserId,NetIP,ChannelId,TypeId,Readme,Almsmoney,AmsType,state)";
                 sqlStr += " values(@TrueName,@Email,@UserId,@NetIP,@ChannelId,@TypeId,@Readme,@Almsmoney,@AmsType,@state)";
-                outID5 = db.ExcSql(sqlStr, pras);
+                outID = db.ExcSql(sqlStr, pras);
             }
             catch
             {
-                outID5 = -1;
+                outID = -1;
             }
-            return outID5;
+            return outID;
         }
         /// <summary>
         /// 删除数据
