@@ -254,7 +254,7 @@ namespace BrabeNix.SQLServerDAL
 
         public void filterUpdate(string Upfilter, string filter)
         {
-            db PageDb = new db();
+            db Db = new db();
 
             if (filter == null || filter == "")
             {
@@ -265,8 +265,8 @@ namespace BrabeNix.SQLServerDAL
                 filter = "  where " + filter;
             }
             string sql = "update HappyPet Set " + Upfilter + " " + filter;
-            PageDb.Execute_Noget(sql);
-            PageDb.close();
+            Db.Execute_Noget(sql);
+            Db.close();
         }
 
         public Model.HappyPetModel GetModel(DataRow dr)
