@@ -167,8 +167,7 @@ namespace BrabeNix.SQLServerDAL
             //组织sql语句
             string sql = "update AncestralHallBBS set BBSTop=@BBSTop where AncestralHallId=@AncestralHallId";
             db hdb = new db();
-            int id = hdb.ExcSql(sql, Parameters);
-            return id;
+            return hdb.ExcSql(sql, Parameters);
         }
         /// <summary>
         /// 更新祠堂论坛的内容
@@ -186,8 +185,7 @@ namespace BrabeNix.SQLServerDAL
             //组织sql语句
             string sql = "update AncestralHallBBS set BBSBottom=@BBSBottom where AncestralHallId=@AncestralHallId";
             db hdb = new db();
-            int id = hdb.ExcSql(sql, Parameters);
-            return id;
+            return hdb.ExcSql(sql, Parameters);
         }
         #endregion 其它操作
         #endregion
