@@ -32,11 +32,11 @@ namespace BrabeNix.SQLServerDAL
         }
         public DbHelper()
         {
-            _Connection = GetConnStr();
+            _Connection = GetConnection();
         }
 
 
-        private SqlConnection GetConnStr()
+        private SqlConnection GetConnection()
         {
             _Connection = new SqlConnection(ConnStr);
             return _Connection;
@@ -51,10 +51,10 @@ namespace BrabeNix.SQLServerDAL
             {
                 ParameterArry item = parameter[i];
                 // A size of 0 leaves the parameter size to be inferred from the value.
-                SqlParameter parameter1 = new SqlParameter(item.parName, item.dbType, item.size);
-                parameter1.Direction = item.PbDirection;
-                parameter1.Value = item.objValue;
-                command.Parameters.Add(parameter1);
+                SqlParameter sqlParameter = new SqlParameter(item.parName, item.dbType, item.size);
+                sqlParameter.Direction = item.PbDirection;
+                sqlParameter.Value = item.objValue;
+                command.Parameters.Add(sqlParameter);
             }
             return command;
         }
@@ -384,8 +384,7 @@ namespace BrabeNix.SQLServerDAL
             cmd.Connection.Open();
             try
             {
-                int recordcount = (int)cmd.ExecuteScalar();
-                return recordcount;
+                return (int)cmd.ExecuteScalar();
             }
             finally
             {
