@@ -17,7 +17,7 @@ namespace BrabeNix.SQLServerDAL
     {
         public void ControlBind(Control obj, string TableName,string ReColumns,string orderFld, int PageIndex, int PageSize, string OrderType, string WhereStr,string ident)
         {
-            db obj1= new db();
+            db db = new db();
             db.ParameterArry[] par = new db.ParameterArry[9];
             par[0].dbType = System.Data.SqlDbType.VarChar;
             par[0].objValue = TableName;
@@ -54,7 +54,7 @@ namespace BrabeNix.SQLServerDAL
             par[8].dbType = System.Data.SqlDbType.VarChar;
             par[8].objValue = ident;
             par[8].parName = "@ident";
-            DataTable dt = obj1.RunDataSetParameter("GetRecordFromPage", par, "PagerList");
+            DataTable dt = db.RunDataSetParameter("GetRecordFromPage", par, "PagerList");
             if (obj.GetType() == typeof(GridView))//列表
             {
                 GridView GV = (GridView)obj;
@@ -101,7 +101,7 @@ namespace BrabeNix.SQLServerDAL
             int sum = 0;
             try
             {
-                db obj1 = new db();
+                db db = new db();
                 db.ParameterArry[] par = new db.ParameterArry[9];
                 par[0].dbType = System.Data.SqlDbType.VarChar;
                 par[0].objValue = TableName;
@@ -139,7 +139,7 @@ namespace BrabeNix.SQLServerDAL
                 par[8].objValue = ident;
                 par[8].parName = "@ident";
 
-                DataTable dt = obj1.RunDataSetParameter("GetRecordFromPage", par, "PagerList");
+                DataTable dt = db.RunDataSetParameter("GetRecordFromPage", par, "PagerList");
                 sum = Convert.ToInt32(dt.Rows[0][0]);
             }
             catch (Exception e)
