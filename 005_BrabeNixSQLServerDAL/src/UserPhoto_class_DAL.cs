@@ -26,7 +26,6 @@ namespace BrabeNix.SQLServerDAL
             int rst = 0;
             try
             {
-                DbHelper db = new DbHelper();
                 DbHelper.ParameterArry[] par = new DbHelper.ParameterArry[3];
                 par[0].objValue = md.ClassName; par[0].parName = "@ClassName"; par[0].dbType = SqlDbType.VarChar;
                 par[1].objValue = md.Readme; par[1].parName = "@Readme"; par[1].dbType = SqlDbType.VarChar;
