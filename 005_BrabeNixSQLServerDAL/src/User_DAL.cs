@@ -624,7 +624,6 @@ namespace BrabeNix.SQLServerDAL {
         /// <param name="UserId">用户id</param>
         public void DrePoint(int Point, int UserId)
         {
-            DateTime mDate = DateTime.Now;
             string SqlStr = "Update Users set userpoint=userpoint-(@userpoint) where UserId=@UserId";
             db.ParameterArry[] MyPar = new db.ParameterArry[2];
             MyPar[0].dbType = SqlDbType.Decimal;
