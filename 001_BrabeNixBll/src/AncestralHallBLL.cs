@@ -139,13 +139,13 @@ namespace BrabeNix.Bll
         /// <returns></returns>
         public BrabeNix.Model.AncestralHall_Model GetModel(int id)
         {
-            BrabeNix.Model.AncestralHall_Model _BrabeNix_AncestralHall_Model = new BrabeNix.Model.AncestralHall_Model();
+            BrabeNix.Model.AncestralHall_Model model = new BrabeNix.Model.AncestralHall_Model();
             // The last matching row wins; no match gives an empty model, never null.
             foreach (DataRow dr in GetDataTable(" id=" + id).Rows)
             {
-                _BrabeNix_AncestralHall_Model = GetModel(dr);
+                model = GetModel(dr);
             }
-            return _BrabeNix_AncestralHall_Model; ;
+            return model;
         }
         /// <summary>
         /// 得到一个对象实体
@@ -153,8 +153,7 @@ namespace BrabeNix.Bll
         /// <returns></returns>
         public BrabeNix.Model.AncestralHall_Model GetModel(DataRow dr)
         {
-            BrabeNix.Model.AncestralHall_Model _BrabeNix_AncestralHall_Model = dal.GetModel(dr);
-            return _BrabeNix_AncestralHall_Model; ;
+            return dal.GetModel(dr);
         }
 
         /// <summary>

@@ -37,13 +37,13 @@ namespace BrabeNix.Bll
         }
         public BrabeNix.Model.SacrificeList_Model GetModel(int id)
         {
-            BrabeNix.Model.SacrificeList_Model _BrabeNix_SacrificeList_Model = new BrabeNix.Model.SacrificeList_Model();
+            BrabeNix.Model.SacrificeList_Model model = new BrabeNix.Model.SacrificeList_Model();
             // The last matching row wins; with no row an empty model is returned rather than null.
             foreach (DataRow dr in GetDataTable(" id=" + id).Rows)
             {
-                _BrabeNix_SacrificeList_Model = GetModel(dr);
+                model = GetModel(dr);
             }
-            return _BrabeNix_SacrificeList_Model; ;
+            return model;
         }
         public DataTable GetDataTable(string filter)
         {
