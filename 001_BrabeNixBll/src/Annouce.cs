@@ -18,11 +18,11 @@ namespace BrabeNix.Bll
 
         public bool addAnnounce(Model.Announce_Model model)
         {
-            int userid = 0;
-            userid = announceDAL.Add(model);
+            int reVal = 0;
+            reVal = announceDAL.Add(model);
             
             // A positive id from the data layer means success.
-            return userid > 0 ? true : false;
+            return reVal > 0 ? true : false;
         }
 
         public DataTable GetAnnounceList()
@@ -41,8 +41,8 @@ namespace BrabeNix.Bll
 
         public bool deleteAnnounce(int id)
         {
-            int userid = announceDAL.del(id);
-            return userid > 0 ? true : false;
+            int reVal = announceDAL.del(id);
+            return reVal > 0 ? true : false;
         }
 
         public  Model.Announce_Model getAnnouceById(int id)

@@ -144,20 +144,20 @@ namespace BrabeNix.Bll
 			// The data layer codes are: 1 for success, 0 for a wrong name or password, -1 for an
 			// unknown error and -2 for a locked account. Any other value leaves the message as
 			// "ERROR".
-			int userid = User_DAL.UserLogin(model);
-			if (userid == -2)
+			int reVal = User_DAL.UserLogin(model);
+			if (reVal == -2)
 			{
 				ErrMsg = "对不起，该用户已经锁定，具体原因请联系管理员！";
 			}
-			else if (userid == 0)
+			else if (reVal == 0)
 			{
 				ErrMsg = "用户名，密码输入错误!";
 			}
-			else if (userid == -1)
+			else if (reVal == -1)
 			{
 				ErrMsg = "未知错误！";
 			}
-			else if (userid == 1)
+			else if (reVal == 1)
 			{
 				ErrMsg = "登录成功";
 				// After a successful login the user is reloaded by name, points are added, and the
@@ -181,7 +181,7 @@ namespace BrabeNix.Bll
                 nv.Add(user_s.Purview, 0.ToString());
                 SaveType_Factory.Create().WriteUserInfo(nv, ExpTime);
 			}
-			return userid;
+			return reVal;
 		}
 
 		/// <summary>
