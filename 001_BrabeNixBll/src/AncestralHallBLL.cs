@@ -91,8 +91,7 @@ namespace BrabeNix.Bll
         public System.Data.DataTable getMyCreateAncestralHallItems(int CreateId, string RequeryItems, int IsDel)
         {
             // The IsDel argument is ignored and 0 is always passed down.
-            System.Data.DataTable dt = dal.getMyCreateAncestralHallItems(CreateId, RequeryItems, 0);
-            return dt;
+            return dal.getMyCreateAncestralHallItems(CreateId, RequeryItems, 0);
         }
         /// <summary>
         /// 根据id 获得宗祠信息

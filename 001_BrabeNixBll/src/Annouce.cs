@@ -27,16 +27,12 @@ namespace BrabeNix.Bll
 
         public DataTable GetAnnounceList()
         {
-            DataTable dt = new DataTable();
-            dt = announceDAL.GetAnnounceList("");
-            return dt;
+            return announceDAL.GetAnnounceList("");
         }
 
          public DataTable GetDataTable(string filter)
         {
-            DataTable dt = new DataTable();
-            dt = announceDAL.GetAnnounceList(filter);
-            return dt;
+            return announceDAL.GetAnnounceList(filter);
         }
 
         public bool deleteAnnounce(int id)

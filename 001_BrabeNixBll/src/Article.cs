@@ -135,25 +135,19 @@ namespace BrabeNix.Bll
         }
         public DataTable nextItem(int id)
         {
-            DataTable dt = new DataTable();
             string strSql = "select top 1 *from Article where ArticleId<{0} order by ArticleId desc";
             strSql = string.Format(strSql, id);
             SQLServerDAL.DbHelper easyData = new SQLServerDAL.DbHelper();
 
-            dt = easyData.GetSql_DataTable(strSql);
-
-            return dt;
+            return easyData.GetSql_DataTable(strSql);
         }
         public DataTable preItem(int id)
         {
-            DataTable dt = new DataTable();
             string strSql = "select top 1 *from Article where ArticleId>{0} order by ArticleId asc";
 
             strSql = string.Format(strSql, id);
             SQLServerDAL.DbHelper easyData = new SQLServerDAL.DbHelper();
-            dt = easyData.GetSql_DataTable(strSql);
-
-            return dt;
+            return easyData.GetSql_DataTable(strSql);
         }
     }
 }

@@ -12,12 +12,10 @@ namespace BrabeNix.Bll
 
         public int Add(Cemetery_AddNumId_Model md)
         {
-            int reVal = 0;
             if (md == null)
                 return -1;
 
-            reVal = CreateAddNumid.Add(md);
-            return reVal;
+            return CreateAddNumid.Add(md);
         }
 
         public Cemetery_AddNumId_Model GetModel(int id)
