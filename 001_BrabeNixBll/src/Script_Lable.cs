@@ -36,11 +36,9 @@ namespace BrabeNix.Bll
                 string IsScrollPre_Str = match_ScriptRx.Groups["IsScroll"].Value;
                 string ScrollHPre_Str = match_ScriptRx.Groups["ScrollH"].Value;
 
-                string rr = Context;
-                string rrs = match_ScriptRx.Value;
                 // The tag's arguments are passed through as query parameters of the script URL,
                 // together with the channel name and the item id.
-                Context = rr.Replace(rrs, "<script src='" + Bll.System_Lable.SystemGetCache.InstallDir + "Script/ScriptMemory.aspx?id=" + _id + "&channel=" + chetype.ToString() + "&num=" + selectnumPre_Str + "&IsScroll=" + IsScrollPre_Str + "&h=" + ScrollHPre_Str + "'></script>");
+                Context = Context.Replace(match_ScriptRx.Value, "<script src='" + Bll.System_Lable.SystemGetCache.InstallDir + "Script/ScriptMemory.aspx?id=" + _id + "&channel=" + chetype.ToString() + "&num=" + selectnumPre_Str + "&IsScroll=" + IsScrollPre_Str + "&h=" + ScrollHPre_Str + "'></script>");
 
             }
             catch
