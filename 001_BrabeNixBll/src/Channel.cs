@@ -22,16 +22,16 @@ namespace BrabeNix.Bll
             string Str = "";
             switch (intInfo)
             {
-                case 2:
+                case (int)Channel_Enum.Channel_Type.enum_ShiPu:
                     Str = EnumDescription.GetFieldText(Channel_Enum.Channel_Type.enum_ShiPu);
                     break;
-                case 3:
+                case (int)Channel_Enum.Channel_Type.enum_Temple:
                     Str = EnumDescription.GetFieldText(Channel_Enum.Channel_Type.enum_Temple);
                     break;
-                case 1:
+                case (int)Channel_Enum.Channel_Type.enum_Clan:
                     Str = EnumDescription.GetFieldText(Channel_Enum.Channel_Type.enum_Clan);
                     break;
-                case 0:
+                case (int)Channel_Enum.Channel_Type.enum_Cemetery:
                     Str = EnumDescription.GetFieldText(Channel_Enum.Channel_Type.enum_Cemetery);
                     break;
             }

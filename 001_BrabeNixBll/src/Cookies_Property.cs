@@ -96,7 +96,7 @@ namespace BrabeNix.Bll
                 string strTemp = Cookie.GetValue(property.UserCook, property.Purview);
                 if (strTemp == "CookieNonexistence" || strTemp == "KeyNonexistence")
                 {
-                    strTemp = (-1).ToString();
+                    strTemp = ((int)UserTypeEnum.Guest).ToString();
                 }
                 return (UserTypeEnum)StringHelper.isNumber_int(strTemp);
             }

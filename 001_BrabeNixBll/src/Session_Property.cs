@@ -102,7 +102,7 @@ namespace BrabeNix.Bll
                 string strTemp = GetValue(property.Purview);
                 if (strTemp == "")
                 {
-                    strTemp = (-1).ToString();
+                    strTemp = ((int)UserTypeEnum.Guest).ToString();
                 }
                 return (UserTypeEnum)StringHelper.isNumber_int(strTemp);
             }

@@ -178,7 +178,7 @@ namespace BrabeNix.Bll
                 // UserEmail.ToString() throws if the email value is null.
                 nv.Add(user_s.Email, model.UserEmail.ToString());
                 // The stored permission is always 0 on a normal user login.
-                nv.Add(user_s.Purview, 0.ToString());
+                nv.Add(user_s.Purview, ((int)BrabeNix.Enumerations.UserTypeEnum.Member).ToString());
                 SaveType_Factory.Create().WriteUserInfo(nv, ExpTime);
 			}
 			return reVal;
