@@ -184,11 +184,11 @@ namespace BrabeNix.Bll
                     }
                     if (ancModel.TempleId > 0)
                     {
-                        Temple_Model templeDal = Bll.TempleBll.CreateNew.GetModel(ancModel.TempleId);
-                        if (templeDal.Id > 0)
+                        Temple_Model templeModel = Bll.TempleBll.CreateNew.GetModel(ancModel.TempleId);
+                        if (templeModel.Id > 0)
                         {
                             #region 开始生成宗祠页
-                            string filenameTypeTrail = systemConfig.InstallDir + StringHelper.ReadConfig("TempleSkin") + chel.ToString() + "/" + templeDal.TemplePath + "/index.html";//蓝本路径
+                            string filenameTypeTrail = systemConfig.InstallDir + StringHelper.ReadConfig("TempleSkin") + chel.ToString() + "/" + templeModel.TemplePath + "/index.html";//蓝本路径
 
                             string WriteFile = HttpContext.Current.Server.MapPath(filenameTypeTrail);
                            

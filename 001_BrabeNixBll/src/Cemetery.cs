@@ -108,13 +108,13 @@ namespace BrabeNix.Bll
                     // Without a valid skin record no page is built and false is returned.
                     if (CheMoDal.TempleId > 0)
                     {
-                        Temple_Model templeDal = Bll.TempleBll.CreateNew.GetModel(CheMoDal.TempleId);
-                        if (templeDal.Id > 0)
+                        Temple_Model templeModel = Bll.TempleBll.CreateNew.GetModel(CheMoDal.TempleId);
+                        if (templeModel.Id > 0)
                         {
                             #region 开始生成墓碑页
                             // The skin path is install dir + TempleSkin setting + channel name +
                             // skin folder + index.html.
-                            string filenameTypeTrail = systemConfig.InstallDir + StringHelper.ReadConfig("TempleSkin") + chel.ToString() + "/" + templeDal.TemplePath + "/index.html";//蓝本路径
+                            string filenameTypeTrail = systemConfig.InstallDir + StringHelper.ReadConfig("TempleSkin") + chel.ToString() + "/" + templeModel.TemplePath + "/index.html";//蓝本路径
 
                             string WriteFile = HttpContext.Current.Server.MapPath(filenameTypeTrail);                            
                      

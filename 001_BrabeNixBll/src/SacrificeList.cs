@@ -14,7 +14,7 @@ namespace BrabeNix.Bll
     /// </summary>
     public class SacrificeList
     {
-        private readonly ISacrificeList CreateBll = BrabeNix.DALFactory.Conn.CreateSacrificeList();
+        private readonly ISacrificeList dal = BrabeNix.DALFactory.Conn.CreateSacrificeList();
         #region  成员方法
 
         /// <summary>
@@ -24,7 +24,7 @@ namespace BrabeNix.Bll
         {
             if (md == null)
                 return -1;
-            return CreateBll.Add(md);
+            return dal.Add(md);
         }
 
         /// <summary>
@@ -33,7 +33,7 @@ namespace BrabeNix.Bll
         public BrabeNix.Model.SacrificeList_Model GetModel(System.Data.DataRow dr)
         {
 
-            return CreateBll.GetModel(dr);
+            return dal.GetModel(dr);
         }
         public BrabeNix.Model.SacrificeList_Model GetModel(int id)
         {
@@ -48,7 +48,7 @@ namespace BrabeNix.Bll
         public DataTable GetDataTable(string filter)
         {
 
-            return CreateBll.GetDataTable(filter);
+            return dal.GetDataTable(filter);
         }
         /// <summary>
         /// 获得分页数据
@@ -56,12 +56,12 @@ namespace BrabeNix.Bll
         public DataTable GetDataTable(int PageSize, int pageindex, string filter)
         {
 
-            return CreateBll.GetDataTable(PageSize, pageindex, filter);
+            return dal.GetDataTable(PageSize, pageindex, filter);
         }
         public int GetReDataRecord(string filter)
         {
 
-            return CreateBll.GetReDataRecord(filter);
+            return dal.GetReDataRecord(filter);
         }
 
         /// <summary>
