@@ -232,10 +232,10 @@ namespace BrabeNix.Bll
                             catch { }
                             try
                             {
-                                DataRow[] dataRow25 = dtitems.Select(" ItemName='宗祠规划'");
-                                if (dataRow25.Length > 0)
+                                DataRow[] planRow = dtitems.Select(" ItemName='宗祠规划'");
+                                if (planRow.Length > 0)
                                 {
-                                    str = str.Replace("[$宗祠规划$]", "<a href='" + System_Lable.SystemGetCache.InstallDir + "AncestralHallBBS/BBSIndex.aspx?AncestralHallId=" + ancModel.Id + "&AncestralHallItemId=" + dataRow25[0]["id"] + "&accessType=1'>宗祠规划</a>");
+                                    str = str.Replace("[$宗祠规划$]", "<a href='" + System_Lable.SystemGetCache.InstallDir + "AncestralHallBBS/BBSIndex.aspx?AncestralHallId=" + ancModel.Id + "&AncestralHallItemId=" + planRow[0]["id"] + "&accessType=1'>宗祠规划</a>");
                                 }
                                 else
                                 {
@@ -245,10 +245,10 @@ namespace BrabeNix.Bll
                             catch { }
                             try
                             {
-                                DataRow[] dataRow26 = dtitems.Select(" ItemName='宗祠留言'");
-                                if (dataRow26.Length > 0)
+                                DataRow[] msgRow = dtitems.Select(" ItemName='宗祠留言'");
+                                if (msgRow.Length > 0)
                                 {
-                                    str = str.Replace("[$本氏留言$]", "<a href='" + System_Lable.SystemGetCache.InstallDir + "AncestralHallBBS/BBSIndex.aspx?AncestralHallId=" + ancModel.Id + "&AncestralHallItemId=" + dataRow26[0]["id"] + "&accessType=1'>本氏留言</a>");
+                                    str = str.Replace("[$本氏留言$]", "<a href='" + System_Lable.SystemGetCache.InstallDir + "AncestralHallBBS/BBSIndex.aspx?AncestralHallId=" + ancModel.Id + "&AncestralHallItemId=" + msgRow[0]["id"] + "&accessType=1'>本氏留言</a>");
                                 }
                                 else
                                 {
