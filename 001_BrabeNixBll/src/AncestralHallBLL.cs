@@ -91,8 +91,7 @@ namespace BrabeNix.Bll
         public System.Data.DataTable getMyCreateAncestralHallItems(int CreateId, string RequeryItems, int IsDel)
         {
             // The IsDel argument is ignored and 0 is always passed down.
-            System.Data.DataTable dt = dal.getMyCreateAncestralHallItems(CreateId, RequeryItems, 0);
-            return dt;
+            return dal.getMyCreateAncestralHallItems(CreateId, RequeryItems, 0);
         }
         /// <summary>
         /// 根据id 获得宗祠信息
@@ -139,13 +138,13 @@ namespace BrabeNix.Bll
         /// <returns></returns>
         public BrabeNix.Model.AncestralHall_Model GetModel(int id)
         {
-            BrabeNix.Model.AncestralHall_Model _BrabeNix_AncestralHall_Model = new BrabeNix.Model.AncestralHall_Model();
+            BrabeNix.Model.AncestralHall_Model model = new BrabeNix.Model.AncestralHall_Model();
             // The last matching row wins; no match gives an empty model, never null.
             foreach (DataRow dr in GetDataTable(" id=" + id).Rows)
             {
-                _BrabeNix_AncestralHall_Model = GetModel(dr);
+                model = GetModel(dr);
             }
-            return _BrabeNix_AncestralHall_Model; ;
+            return model;
         }
         /// <summary>
         /// 得到一个对象实体
@@ -153,8 +152,7 @@ namespace BrabeNix.Bll
         /// <returns></returns>
         public BrabeNix.Model.AncestralHall_Model GetModel(DataRow dr)
         {
-            BrabeNix.Model.AncestralHall_Model _BrabeNix_AncestralHall_Model = dal.GetModel(dr);
-            return _BrabeNix_AncestralHall_Model; ;
+            return dal.GetModel(dr);
         }
 
         /// <summary>
@@ -186,11 +184,11 @@ namespace BrabeNix.Bll
                     }
                     if (ancModel.TempleId > 0)
                     {
-                        Temple_Model templeDal = Bll.TempleBll.CreateNew.GetModel(ancModel.TempleId);
-                        if (templeDal.Id > 0)
+                        Temple_Model templeModel = Bll.TempleBll.CreateNew.GetModel(ancModel.TempleId);
+                        if (templeModel.Id > 0)
                         {
                             #region 开始生成宗祠页
-                            string filenameTypeTrail = systemConfig.InstallDir + StringHelper.ReadConfig("TempleSkin") + chel.ToString() + "/" + templeDal.TemplePath + "/index.html";//蓝本路径
+                            string filenameTypeTrail = systemConfig.InstallDir + StringHelper.ReadConfig("TempleSkin") + chel.ToString() + "/" + templeModel.TemplePath + "/index.html";//蓝本路径
 
                             string WriteFile = HttpContext.Current.Server.MapPath(filenameTypeTrail);
                            
@@ -234,10 +232,10 @@ namespace BrabeNix.Bll
                             catch { }
                             try
                             {
-                                DataRow[] dataRow25 = dtitems.Select(" ItemName='宗祠规划'");
-                                if (dataRow25.Length > 0)
+                                DataRow[] planRow = dtitems.Select(" ItemName='宗祠规划'");
+                                if (planRow.Length > 0)
                                 {
-                                    str = str.Replace("[$宗祠规划$]", "<a href='" + System_Lable.SystemGetCache.InstallDir + "AncestralHallBBS/BBSIndex.aspx?AncestralHallId=" + ancModel.Id + "&AncestralHallItemId=" + dataRow25[0]["id"] + "&accessType=1'>宗祠规划</a>");
+                                    str = str.Replace("[$宗祠规划$]", "<a href='" + System_Lable.SystemGetCache.InstallDir + "AncestralHallBBS/BBSIndex.aspx?AncestralHallId=" + ancModel.Id + "&AncestralHallItemId=" + planRow[0]["id"] + "&accessType=1'>宗祠规划</a>");
                                 }
                                 else
                                 {
@@ -247,10 +245,10 @@ namespace BrabeNix.Bll
                             catch { }
                             try
                             {
-                                DataRow[] dataRow26 = dtitems.Select(" ItemName='宗祠留言'");
-                                if (dataRow26.Length > 0)
+                                DataRow[] msgRow = dtitems.Select(" ItemName='宗祠留言'");
+                                if (msgRow.Length > 0)
                                 {
-                                    str = str.Replace("[$本氏留言$]", "<a href='" + System_Lable.SystemGetCache.InstallDir + "AncestralHallBBS/BBSIndex.aspx?AncestralHallId=" + ancModel.Id + "&AncestralHallItemId=" + dataRow26[0]["id"] + "&accessType=1'>本氏留言</a>");
+                                    str = str.Replace("[$本氏留言$]", "<a href='" + System_Lable.SystemGetCache.InstallDir + "AncestralHallBBS/BBSIndex.aspx?AncestralHallId=" + ancModel.Id + "&AncestralHallItemId=" + msgRow[0]["id"] + "&accessType=1'>本氏留言</a>");
                                 }
                                 else
                                 {
